@@ -276,6 +276,11 @@ public class BattelManager : MonoBehaviour {
 		GetHero ().ReduceHP (xue);
 		reduceblood [reducenum].Init (GetHero ().GetXueTiaoLocation ());
 		StartCoroutine (reduceblood [reducenum].Play (-xue));
+		// 荆棘: the attacker takes damage equal to the hero's layers, once per hit.
+		BattelBuffItem jingji = GetHero ().GetBuff ("JingJi");
+		if (jingji != null && attacker is Monster) {
+			StartCoroutine (ReduceBlood_One ((Monster)attacker, jingji.GetItem ().value));
+		}
 		if (GetHero ().GetHP () <= 0 && GetHero().IsLive()) {
 
 			StartCoroutine (GetHero ().GoDie ());
@@ -468,10 +473,10 @@ public class BattelManager : MonoBehaviour {
 			}
 
 			// Against an IsYanmo monster the hero takes a quarter of the damage back, e.g. 10
-			// gives 2.5 before GetInt.
+			// gives 2.5 before GetInt. The backlash is no attack, so 荆棘 does not answer it.
 			if (arm.IsYanmo ()) {
 				int delvalue = ToolClass.getInstance ().GetInt (xue / 4f);
-				getInstance ().HeroReduceBlood (delvalue,arm);
+				getInstance ().HeroReduceBlood (delvalue,null);
 			}
 			arm.ReduceHP (xue);
 			if (arm.GetHP () <= 0) {

@@ -111,6 +111,10 @@ public class CombatLogic : MonoBehaviour {
         BattelManager.getInstance().GetHero().PlayOneAttack();
         int harm = BattelManager.getInstance().ComputationalHarmValue(BattelManager.getInstance().GetHero(), monster, value);
         StartCoroutine(BattelManager.getInstance().ReduceBlood_One(monster, harm));
+        // 荆棘: the hero takes damage equal to the monster's layers, once per hit.
+        BattelBuffItem jingji = monster.GetBuff("JingJi");
+        if (jingji != null)
+            BattelManager.getInstance().HeroReduceBlood(jingji.GetItem().value, null);
     }
 
     void HitAll(int value)

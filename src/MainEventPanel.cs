@@ -293,9 +293,12 @@ public class MainEventPanel : MonoBehaviour
 
     /// <summary>
     /// 打开向导：index 为功法位（卡牌编号 1000+index），quality 为品阶，品阶越高耗能越低。
+    /// index 为0（启灵丹）时取牌组中从1001起第一个空着的编号。
     /// </summary>
     public void gongfapanelShow(string quality, string school, int index, ZiChuangBack callback)
     {
+        if (index == 0)
+            do index++; while (CardManager.getInstance().GetAllCard().Exists(x => x.CardID == 1000 + index));
         this.quality = quality;
         this.school = school;
         this.index = index;
@@ -434,6 +437,8 @@ public class MainEventPanel : MonoBehaviour
         {
             cardname = str;
             zichuangname.text = school + "▪" + cardname;
+            if (step == 10)
+                cardshow.Init(MakeCard());
         });
     }
 

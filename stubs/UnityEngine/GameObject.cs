@@ -82,7 +82,8 @@ namespace UnityEngine
         }
 
         static int fillDepth;
-        // Null public fields that the scene would have bound get blank children named after the field.
+        // Null public fields, and empty public lists, that the scene would have bound get blank
+        // children named after the field.
         void FillFields(Component c)
         {
             if (fillDepth >= 3) return;
@@ -91,7 +92,8 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 {
-                    if (f.GetValue(c) != null) continue;
+                    object v = f.GetValue(c);
+                    if (v != null && !(v is IList l && l.Count == 0)) continue;
                     Type ft = f.FieldType;
                     if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
                     {

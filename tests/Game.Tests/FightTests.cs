@@ -95,6 +95,21 @@ public class FightTests
     }
 
     [Fact]
+    public void JingJiHurtsTheAttackerOncePerHit()
+    {
+        Monster monster = Fight(Card(20), Card(20));
+        Buff("JingJi", 2, monster);
+        int hp = Hero.GetHP();
+        Assert.Equal(20, Dealt(monster));
+        Assert.Equal(hp - 2, Hero.GetHP());
+        Buff("JingJi", 3, Hero);
+        hp = monster.GetHP();
+        BattelManager.getInstance().GoTolRound_guaiwu();
+        Host.Run(8f);
+        Assert.Equal(hp - 3, monster.GetHP());
+    }
+
+    [Fact]
     public void XCostSpendsAllEnergyAndHitsThatManyTimes()
     {
         Monster monster = Fight(Card(4, 250));

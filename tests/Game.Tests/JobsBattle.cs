@@ -19,6 +19,8 @@ public class JobsBattle
         s.Click("PropPanelManager/daoju1");
         s.Send("PropPanelManager", "Use");
         Assert.Equal("", PropPanelManager.getInstance().GetPropList());
+        s.Mouse(BattelManager.getInstance().GetHero().gameObject);         // the hero's buffs
+        Assert.Equal("攻击强化", PanelManager.getInstance().KeyWordsItemlist[0].head.text);
         SmallCardItem punch = World.Cards.First(c => c.GetInformation().CardName == "出拳");
         Assert.Equal("造成9点伤害", punch.introduce.text);
         int hp = m.GetHP();

@@ -120,10 +120,11 @@ public class MainEventTests
     }
 
     [Fact]
-    public void WizardCardWithoutCallbackJoinsTheDeck()
+    public void WizardCardFromTheQiLingDanJoinsTheDeck()
     {
         var p = Start();
-        p.gongfapanelShow("chuanshuo", "青锋", 1, null);   // the grade cuts 0.3 off each cost
+        var tian = GlobalDic.getInstance().PropItemDataDicByCode(304);   // 天级启灵丹: the grade cuts 0.3 off each cost
+        PropLogic.getInstance().AnalysisOfProps(tian);
         Pick(p, "加伤"); Pick(p, null, 2);       // dropped by the reset
         Click(Btn.MainEvent_ZiChuang_Chongzhi_Btn);
         Host.Run(0);
@@ -135,14 +136,23 @@ public class MainEventTests
         Assert.True(p.gongfapanel.activeSelf);   // no name yet
         Assert.Null(CardManager.getInstance().GetCard("zichuang1"));
         World.Name(s, "MainEventBtnManager/MainEvent_ZiChuang_Name", "守心");
+        Assert.Equal("自创▪守心", p.cardshow.name.text);
         Click(Btn.MainEvent_ZiChuang_Wancheng_Btn);
         var card = CardManager.getInstance().GetCard("zichuang1");
-        Assert.Equal("青锋▪守心", card.CardName);
+        Assert.Equal(1001, card.CardID);         // where PropLogic looks for the run's techniques
+        Assert.Equal("自创▪守心", card.CardName);
         Assert.Equal(2, card.Energy);            // 1.8 rounded
         Assert.Equal(1, card.UpgradeEnergy);
         Assert.Equal(CardTarget.Not, card.CardTarget);
         Assert.Equal("[ff0000]秘笈:+2伤害[-],增加8点护甲,附加[ff0000]荆棘[-]3层", card.Introduce);
         Assert.Equal("[ff0000]秘笈:+3伤害[-],增加11点护甲,附加[ff0000]荆棘[-]5层", card.UpgradeIntroduce);
         Assert.False(p.gongfapanel.activeSelf);
+
+        // a second one takes the next free number
+        PropLogic.getInstance().AnalysisOfProps(tian);
+        Pick(p, "加伤"); Pick(p, null, 0); Pick(p, "护甲"); Pick(p, null, 0); Pick(p, "荆棘"); Pick(p, null, 0); Pick(p, null, 0);
+        World.Name(s, "MainEventBtnManager/MainEvent_ZiChuang_Name", "归元");
+        Click(Btn.MainEvent_ZiChuang_Wancheng_Btn);
+        Assert.Equal(1002, CardManager.getInstance().GetCard("zichuang2").CardID);
     }
 }
