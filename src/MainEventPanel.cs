@@ -298,7 +298,11 @@ public class MainEventPanel : MonoBehaviour
     public void gongfapanelShow(string quality, string school, int index, ZiChuangBack callback)
     {
         if (index == 0)
-            do index++; while (CardManager.getInstance().GetAllCard().Exists(x => x.CardID == 1000 + index));
+        {
+            index = 1;
+            while (CardManager.getInstance().GetAllCard().Exists(x => x.CardID == 1000 + index))
+                index++;
+        }
         this.quality = quality;
         this.school = school;
         this.index = index;
