@@ -91,7 +91,7 @@ public class AudioManager : MonoBehaviour
         // While effects are off, new one-shots are skipped, not just paused.
         if (texiao)
         {
-            _TxSource.PlayOneShot(Bug_Clip, Bug_Clip.length);
+            _TxSource.PlayOneShot(Bug_Clip);
         }
     }
 
@@ -99,7 +99,7 @@ public class AudioManager : MonoBehaviour
     {
         if (texiao)
         {
-            _TxSource.PlayOneShot(Card_Clip, Card_Clip.length);
+            _TxSource.PlayOneShot(Card_Clip);
         }
     }
 }

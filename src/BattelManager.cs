@@ -658,7 +658,7 @@ public class BattelManager : MonoBehaviour {
 			valuenum = 0;
 		}
 		//防守时的折减
-		float defendernum = ComputationalDefender (getInstance ().GetHero (), attackernum, false);
+		float defendernum = ComputationalDefender (getInstance ().GetHero (), valuenum, false);
 		int reducenum = Convert.ToInt32 (Math.Round ((Double)defendernum, MidpointRounding.AwayFromZero));
 
 		//最终的减免

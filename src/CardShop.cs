@@ -203,13 +203,9 @@ public class CardShop : MonoBehaviour
                 }
             }
         }
-        // With no matching keywords the arrays are left alone, so the panel shows the previous
-        // card's tips or null.
-        if (head.Count > 0)
-        {
-            Head = head.ToArray();
-            Text = text.ToArray();
-        }
+        // With no matching keywords the arrays are empty, so the panel shows no tips.
+        Head = head.ToArray();
+        Text = text.ToArray();
         CardKeyPanel.getInstance().ShowPanel(Head, Text, this.transform.localPosition + new Vector3(312.9f,250f,0));
     }
 }

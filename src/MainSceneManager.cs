@@ -96,8 +96,8 @@ public class MainSceneManager : MonoBehaviour {
 	{
 		Attribute AttributeNode= GlobalDic.getInstance().GetHeroAttributeByID(Pro.ChooseHero);
 		HeadPanelManager.getInstance().ChangeIamge(AttributeNode.Image);
-		// On a new run, option 5 starts health at 75% of max and option 4 takes 20 off the
-		// starting money. A resumed run uses the saved values.
+		// On a new run, option 5 cuts max health to 75% (the run starts at that full health) and
+		// option 4 takes 20 off the starting money. A resumed run uses the saved values.
 		if(type==2)
 		{
 			if(ChooseHeroPanel.GetInstance().IsActive(5))

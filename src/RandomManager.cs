@@ -176,7 +176,7 @@ public class RandomManager : MonoBehaviour
     /// <summary>
     /// 随机战斗场景buff
     /// </summary>
-    public int GetScenebuff(int type = 0, int randtype = 1)
+    public int GetScenebuff(int type = 0, int randtype = 1, int rerolls = 0)
     {
         // The legendary branch returns straight away, so legendary buffs skip the duplicate check
         // below. The other tiers fall through to it.
@@ -246,11 +246,11 @@ public class RandomManager : MonoBehaviour
         catch (Exception)
         {
         }
-        // Rerolls recursively until an unused code comes up. If every code in the tier is taken,
-        // this recurses without end.
-        if (isnew)
+        // Rerolls recursively until an unused code comes up. After 100 rerolls (every code in the
+        // tier taken) the held code is returned.
+        if (isnew && rerolls < 100)
         {
-            return GetScenebuff(type, randtype);
+            return GetScenebuff(type, randtype, rerolls + 1);
         }
         
         return buffcode;

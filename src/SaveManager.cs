@@ -64,8 +64,8 @@ public class SaveManager : MonoBehaviour {
         Save.herorotation = 0;
         try
         {
-            // Parsing fails for fractional angles such as "90.5", and herorotation then stays 0.
-            Save.herorotation = int.Parse(rotation.ToString());
+            // Rounded to whole degrees, so a fractional angle such as 89.99998 is saved as 90.
+            Save.herorotation = Convert.ToInt32(rotation);
         }
         catch (Exception)
         {

@@ -40,6 +40,7 @@ public class ShowRound : MonoBehaviour {
         alpha.PlayForward();
         yield return new WaitForSeconds(alpha.duration);
         gameObject.GetComponent<UISprite>().enabled = false;
+        label.GetComponent<UILabel>().enabled = false;
         position.PlayReverse();
         alpha.PlayReverse();
     }

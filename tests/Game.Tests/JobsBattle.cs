@@ -12,6 +12,7 @@ public class JobsBattle
         PropPanelManager.getInstance().AddPropItem(GlobalDic.getInstance().PropItemDataDicByCode(3));   // 皇极丹: +50% damage
         World.WalkTo(s, 'm');
         Monster m = BattelManager.getInstance().GetLastMonster();
+        Assert.False(BattelManager.getInstance().ShowRoundPanel.label.enabled);   // the round banner's text goes with it
         Assert.Equal("3/3", World.Energy);
         Assert.Equal(5, World.Hand.childCount);
 

@@ -14,8 +14,12 @@ public class JobsCity
         World.WalkTo(s, 'C');
         Assert.True(CityEventPanel.getInstance().citypanel.activeSelf);
         int deck = Cards.GetAllCard().Count;
-        s.Click("CityBtnManager/City_shenwuguan_Btn");                      // card shop: buy 聚气 for 50
-        s.Send("CardShop/list_0", "SoldOut");
+        s.Click("CityBtnManager/City_shenwuguan_Btn");                      // card shop: 崩山掌's tip, not shown for 聚气
+        s.Send("CardShop/list_2", "SoldOut");
+        Assert.True(CardKeyPanel.getInstance().Grid.activeSelf);
+        s.Click("CityBtnManager/City_shengwuguan_buyback_Btn");
+        s.Send("CardShop/list_0", "SoldOut");                               // buy 聚气 for 50
+        Assert.False(CardKeyPanel.getInstance().Grid.activeSelf);
         s.Click("CityBtnManager/City_shenwuguan_buy_Btn");
         Assert.Equal(49, Head.GetMoney());
         Assert.Equal("聚气", Cards.GetAllCard().Last().CardName);
@@ -107,5 +111,9 @@ public class JobsCity
         s.Click("CityBtnManager/City_Back_Btn");                            // in a fight 铁布衫 gives 1 强健
         World.WalkTo(s, 'm');
         Assert.Equal("1", BattelManager.getInstance().GetHero().GetBuff("QiangJian").value.text);
+
+        for (int n = 1; n <= 10; n++) Gain(n);                             // every common held: a stone's forced common still comes
+        Assert.Equal(Enumerable.Range(1, 10), Owned().Where(n => n >= 1 && n <= 10).OrderBy(n => n));
+        Assert.InRange(RandomManager.getInstance().GetScenebuff(1, 1), 1, 10);
     }
 }
