@@ -37,6 +37,16 @@ namespace Game.Net
             this.buffer = buffer;
         }
 
+        public int Position { get { return position; } }
+
+        /// <summary>
+        /// 缓冲区里有 count 个字节时，下一帧是否已经收全。
+        /// </summary>
+        public bool HasFrame(int count)
+        {
+            return count - position >= 4 && count - position - 4 >= BitConverter.ToInt32(buffer, position);
+        }
+
         public byte[] ReadBytes()
         {
             int length = BitConverter.ToInt32(buffer, position);

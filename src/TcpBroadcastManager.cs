@@ -20,7 +20,10 @@ public class TcpBroadcastManager : MonoBehaviour
 			try
 			{
 			// Dequeue runs before decoding, so a payload that fails to deserialize is dropped.
-			item=SerializationUnit.BytesToObject<TcpMsg>(TcpManager.Instance.Get_execute_que().Dequeue());
+			byte[] bytes;
+			lock (TcpManager.Instance.Get_execute_que())
+				bytes = TcpManager.Instance.Get_execute_que().Dequeue();
+			item=SerializationUnit.BytesToObject<TcpMsg>(bytes);
 			}
 			catch (System.Exception)
 			{

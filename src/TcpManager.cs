@@ -21,7 +21,8 @@ public class TcpManager : SingleClass<TcpManager>
 
 	#endregion
 	/// <summary>
-	/// The receive thread fills this queue and TcpBroadcastManager.Update drains it.
+	/// The receive thread fills this queue and TcpBroadcastManager.Update drains it, each under a
+	/// lock on the queue.
 	/// </summary>
 	private Queue<byte[]> execute_que=new Queue<byte[]>();
 
@@ -60,31 +61,44 @@ public class TcpManager : SingleClass<TcpManager>
 	/// </summary>
 	public void AcceptServerMsg()
 	{
-		// A single 64 KiB buffer is reused for every Receive. Each Receive call yields at most one
-		// ReadBytes payload, read from the start of the buffer.
+		// A single 64 KiB buffer is reused for every Receive. Each Receive call yields every whole
+		// payload it completes; the bytes of a payload not yet whole move to the start of the
+		// buffer and the next Receive appends to them.
 		byte[] bytesFromServer = new byte[65536];
+		int count = 0;
 
-		// The loop ends only when Close aborts the thread. Exceptions are logged and the loop
-		// carries on.
+		// The loop ends when the server closes the connection, on an exception (logged), or when
+		// Close aborts the thread.
 		while (true)
 		{
 			try
 			{
-				int int32 = _client.Receive(bytesFromServer);
+				int int32 = _client.Receive(bytesFromServer, count, bytesFromServer.Length - count, SocketFlags.None);
 				if (int32>0)
 				{
+					count += int32;
 					NetBufferReader reader = new NetBufferReader(bytesFromServer);
-					byte[] bytes = reader.ReadBytes();
-					if (bytes.Length>0)
+					while (reader.HasFrame(count))
 					{
-						execute_que.Enqueue(bytes);
+						byte[] bytes = reader.ReadBytes();
+						if (bytes.Length>0)
+						{
+							lock (execute_que)
+								execute_que.Enqueue(bytes);
+						}
 					}
-
+					count -= reader.Position;
+					Array.Copy(bytesFromServer, reader.Position, bytesFromServer, 0, count);
+				}
+				else
+				{
+					break;
 				}
 			}
 			catch (System.Exception e)
 			{
 				Console.WriteLine(e.Message);
+				break;
 			}
 		}
 	}

@@ -111,8 +111,8 @@ public class UIPopupCreatItemShowPanel : Window
     //添加场景buff
     public void AddSceneBuff_Show( GameObject button )
     {
-        // IsCustomCard is set after the panel is opened, so that panel's own show code sees the
-        // earlier value.
+        // IsCustomCard is set after the panel is opened, as opening it clears the flag; its items
+        // read the flag when clicked.
         MenuManager.GetInstance( ).ShowSceneBuffPanel_Show( null );
         MenuManager.GetInstance( ).IsCustomCard = true;
     }

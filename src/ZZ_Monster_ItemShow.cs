@@ -58,9 +58,9 @@ public class ZZ_Monster_ItemShow : MonoBehaviour {
             AllDataLabel.SetActive(true);
             SendBtn.SetActive(false);
             EnterNub_UILabel.text = "上场：" + information.EnterNub;
-            OutNub_UILabel.text = "击杀：" + information.EnterNub;
-            Zan_UILabel.text = "赞：" + information.EnterNub;
-            Cai_UILabel.text = "踩：" + information.EnterNub;
+            OutNub_UILabel.text = "击杀：" + information.OutNub;
+            Zan_UILabel.text = "赞：" + information.Zan;
+            Cai_UILabel.text = "踩：" + information.Cai;
 
         }
         else
