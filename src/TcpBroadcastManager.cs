@@ -22,7 +22,9 @@ public class TcpBroadcastManager : MonoBehaviour
 			// Dequeue runs before decoding, so a payload that fails to deserialize is dropped.
 			byte[] bytes;
 			lock (TcpManager.Instance.Get_execute_que())
+			{
 				bytes = TcpManager.Instance.Get_execute_que().Dequeue();
+			}
 			item=SerializationUnit.BytesToObject<TcpMsg>(bytes);
 			}
 			catch (System.Exception)

@@ -84,7 +84,9 @@ public class TcpManager : SingleClass<TcpManager>
 						if (bytes.Length>0)
 						{
 							lock (execute_que)
+							{
 								execute_que.Enqueue(bytes);
+							}
 						}
 					}
 					count -= reader.Position;

@@ -65,6 +65,6 @@ namespace UnityEngine
     {
         public void Pause() { }
         public void UnPause() { }
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
+        public void PlayOneShot(AudioClip clip) { }
     }
 }
