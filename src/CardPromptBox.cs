@@ -34,8 +34,8 @@ public class CardPromptBox : MonoBehaviour {
             xing.spriteName = "xing";
             introduce.text = card.UpgradeIntroduce;
             // When UpgradeEnergy is 1, the cost shown is Energy minus 1; for example 3 is shown as
-            // 2.
-            if (card.UpgradeEnergy == 1)
+            // 2. An X cost stays X.
+            if (card.UpgradeEnergy == 1 && card.Energy != 250)
             {
                 energy.text = (card.Energy - card.UpgradeEnergy).ToString();
             }

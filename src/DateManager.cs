@@ -111,9 +111,9 @@ public class DateManager : MonoBehaviour {
         }
         
         string line = sr.ReadToEnd();
-        T type = JsonMapper.ToObject<T>(line);
         sr.Close();
         sr.Dispose();
+        T type = JsonMapper.ToObject<T>(line);
         return type;
     }
 

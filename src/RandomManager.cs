@@ -178,8 +178,7 @@ public class RandomManager : MonoBehaviour
     /// </summary>
     public int GetScenebuff(int type = 0, int randtype = 1, int rerolls = 0)
     {
-        // The legendary branch returns straight away, so legendary buffs skip the duplicate check
-        // below. The other tiers fall through to it.
+        // Every tier, the legendary one included, falls through to the duplicate check below.
         int buffcode = 0;
         if (type == 0)
         {
@@ -198,11 +197,10 @@ public class RandomManager : MonoBehaviour
             }
             else if (num > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]))//300-307场景buff为传说场景buff
             {
-                return RandomRange(300, 308);
+                buffcode= RandomRange(300, 308);
             }
         }
-        // With type 0 and a non-legendary roll, buffcode is already set and none of these branches
-        // runs.
+        // With type 0, buffcode is already set and none of these branches runs.
         if (type == 1)
         {
             buffcode= RandomRange(1, 11);

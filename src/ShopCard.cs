@@ -88,9 +88,9 @@ public class ShopCard : MonoBehaviour
         {
             xing.spriteName = "xing";
             introduce.text = card.UpgradeIntroduce;
-            // An UpgradeEnergy of 1 lowers the shown cost by one, e.g. 2 becomes 1; this
-            // overwrites the energy label set earlier in Init.
-            if (card.UpgradeEnergy == 1)
+            // An UpgradeEnergy of 1 lowers the shown cost by one, e.g. 2 becomes 1, but an X cost
+            // stays X; this overwrites the energy label set earlier in Init.
+            if (card.UpgradeEnergy == 1 && card.Energy != 250)
             {
                 energy.text = (card.Energy - card.UpgradeEnergy) + "";
             }

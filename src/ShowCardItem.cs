@@ -48,7 +48,7 @@ public class ShowCardItem : MonoBehaviour
         if (card.NowLimit == 1)
         {
             xing.spriteName = "xing";
-            if (card.UpgradeEnergy == 1)
+            if (card.UpgradeEnergy == 1 && card.Energy != 250)
             {
                 energy.text = (card.Energy - card.UpgradeEnergy) + "";//特殊升级能量脚本放在这里
             }

@@ -70,9 +70,9 @@ public class SmallCardItem : MonoBehaviour
         {
             xing.spriteName = "xing";
             introduce.text = card.UpgradeIntroduce;
-            if (card.UpgradeEnergy == 1)
+            if (card.UpgradeEnergy == 1 && card.Energy != 250)
             {
-                // An UpgradeEnergy of 1 shows the cost one lower, e.g. 3 becomes 2.
+                // An UpgradeEnergy of 1 shows the cost one lower, e.g. 3 becomes 2, but not an X cost.
                 energy.text = (card.Energy - card.UpgradeEnergy) + "";
             }
 
