@@ -46,7 +46,7 @@ public class GlobalDicTests
         }
         foreach (string stone in new[] { "普通时空石", "五彩时空石", "镇馆时空石", "不灭时空石" })
             Assert.NotNull(g.YuanShiDicByName(stone));
-        // 进阶开局的赠礼（普通开局的由 Job06 走过）
+        // 进阶开局的赠礼（普通开局的由 MapTests.VillageTalksAndGiftsThenFirstFloor 走过）
         Assert.NotNull(g.GetBattelCardByCode(301));
         Assert.NotNull(g.PropItemDataDicByCode(103));
     }

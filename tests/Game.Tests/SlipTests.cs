@@ -1,6 +1,6 @@
 using Xunit;
 
-// Issue 7's slips, each through the path a user takes (the full prop bar's gold is JobsMap.Job08, the ZhengZhan menu JobsZhengZhan.Job18).
+// Slips, each through the path a user takes (the full prop bar's gold is MapTests.TimeStoneWithAFullPropBarPaysGold, the ZhengZhan menu ZhengZhanTests.MonsterEditorSavesTheMonster).
 public class SlipTests
 {
     [Fact]

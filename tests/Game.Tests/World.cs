@@ -5,7 +5,7 @@ using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-// A fresh game for one test (own data folder, the scene built and started, a fixed seed), and the steps the job tests share.
+// A fresh game for one test (own data folder, the scene built and started, a fixed seed), and the steps the tests share.
 public static class World
 {
     public static Scene New()

@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6-9 and 13: the village tutorial, card upgrade/forget, time stones, the map, props on the map.
-public class JobsMap
+// The village tutorial, card upgrade/forget, time stones, the map, props on the map.
+public class MapTests
 {
     static XinShouPanel XinShou { get { return XinShouPanel.getInstance(); } }
     static HeadPanelManager Head { get { return HeadPanelManager.getInstance(); } }
@@ -12,7 +12,7 @@ public class JobsMap
     static MoveManager Move { get { return MoveManager.getInstance(); } }
 
     [Fact]
-    public void Job06_VillageTalksAndGiftsThenFirstFloor()
+    public void VillageTalksAndGiftsThenFirstFloor()
     {
         Scene s = World.Village();
         s.Click("XinShouBtnManager/XinShou_Baishitong_Btn");                        // two lines, "continue" between
@@ -42,7 +42,7 @@ public class JobsMap
     }
 
     [Fact]
-    public void Job07_PriestUpgradesACardForFree()
+    public void PriestUpgradesACardForFree()
     {
         Scene s = World.Village();
         CardEventPanel panel = CardEventPanel.getInstance();
@@ -71,7 +71,7 @@ public class JobsMap
     const int SeedForPropStone = 2;                                              // the priest's stone holds a prop
 
     [Fact]
-    public void Job08_TimeStoneWithAFullPropBarPaysGold()
+    public void TimeStoneWithAFullPropBarPaysGold()
     {
         Scene s = World.Village(SeedForPropStone);
         for (int i = 0; i < 3; i++) Props.AddPropItem(GlobalDic.getInstance().PropItemDataDicByCode(5));   // found earlier
@@ -89,7 +89,7 @@ public class JobsMap
     }
 
     [Fact]
-    public void Job09_MapTipsPathAndTheCity()
+    public void MapTipsPathAndTheCity()
     {
         Scene s = World.Floor(2);
         s.Mouse(s.Tile(0, 3));                                                       // a wall: a tip, no walk
@@ -105,7 +105,7 @@ public class JobsMap
     }
 
     [Fact]
-    public void Job13_HealingPropUsedOnTheMap()
+    public void HealingPropUsedOnTheMap()
     {
         Scene s = World.Floor();
         Head.ChangeNowHP(40);                                                        // hurt on the way

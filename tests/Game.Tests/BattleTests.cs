@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 (a fight on the map) and 15 (the boss, the next floor, the end of the run).
-public class JobsBattle
+// A fight on the map, and the boss, the next floor and the end of the run.
+public class BattleTests
 {
     [Fact]
     public void MapFightHandEnergySkillPropRewardAndDefeat()

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 17-20: the ZhengZhan deck editor, monster editor, challenge battle and self-made technique wizard.
-public class JobsZhengZhan
+// The ZhengZhan deck editor, monster editor, challenge battle and self-made technique wizard.
+public class ZhengZhanTests
 {
     const string Cards = "MenuManager/Card_Grid_Hero1/MenuCardShow(Clone)#3", Add = "PanelManager/CustomCard_AddBattelCard_Btn";
     static SaveType_ZZ Saved() { return DateManager.LoadFile<SaveType_ZZ>(Application.persistentDataPath, "ZhengZhan.txt"); }
@@ -47,7 +47,7 @@ public class JobsZhengZhan
     }
 
     [Fact]
-    public void Job17_DeckEditorRefusesAnEmptyDeckThenSavesOne()
+    public void DeckEditorRefusesAnEmptyDeckThenSavesOne()
     {
         Scene s = Open();
         Do(s, "ZhengZhanBtnManager/CustomCardPanel_EnterBtn", "ZhengZhanBtnManager/CustomCardPanel_AddCard", "CustomCardManager/CustomCardEnd_Btn");
@@ -62,7 +62,7 @@ public class JobsZhengZhan
     }
 
     [Fact]
-    public void Job18_MonsterEditorSavesTheMonster()
+    public void MonsterEditorSavesTheMonster()
     {
         Scene s = Open();
         Assert.False(MenuManager.GetInstance().MenuPanel.activeSelf);             // the ZhengZhan menu hides the main menu
@@ -75,7 +75,7 @@ public class JobsZhengZhan
     }
 
     [Fact]
-    public void Job19_ChallengeWonMarksTheMonsterPassed()
+    public void ChallengeWonMarksTheMonsterPassed()
     {
         Scene s = Open();
         Do(s, "ZhengZhanBtnManager/CustomCardPanel_EnterBtn", "ZhengZhanBtnManager/CustomCardPanel_AddCard");
@@ -96,7 +96,7 @@ public class JobsZhengZhan
     }
 
     [Fact]
-    public void Job20_TechniqueWizardPutsTheCardInTheDeck()
+    public void TechniqueWizardPutsTheCardInTheDeck()
     {
         Scene s = Open();
         const string Row = "MainEventPanel/gongfagrid/", Grid = "UIRoot/UIPopupCreatItemShowPanel(Clone)/";

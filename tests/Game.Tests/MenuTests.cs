@@ -3,14 +3,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-5 and 16: the menu, galleries, tasks, system panel and settings, the hero picker, Continue.
-public class JobsMenu
+// The menu, galleries, tasks, system panel and settings, the hero picker, Continue.
+public class MenuTests
 {
     static MenuManager Menu { get { return MenuManager.GetInstance(); } }
     static PanelManager Panel { get { return PanelManager.getInstance(); } }
 
     [Fact]
-    public void Job01_MenuShowsVersionAndContinueIsGreyedWithoutSave()
+    public void MenuShowsVersionAndContinueIsGreyedWithoutSave()
     {
         Scene s = World.New();
         Assert.True(Menu.MenuPanel.activeSelf);
@@ -20,7 +20,7 @@ public class JobsMenu
     }
 
     [Fact]
-    public void Job02_GalleriesByTabAndDetailBox()
+    public void GalleriesByTabAndDetailBox()
     {
         Scene s = World.New();
         s.Click("MenuBtnManager/Menu_Head_Card");
@@ -52,7 +52,7 @@ public class JobsMenu
     }
 
     [Fact]
-    public void Job03_TaskPanelListsAchievementsAndTheirState()
+    public void TaskPanelListsAchievementsAndTheirState()
     {
         Scene s = World.New();
         s.Click("MenuBtnManager/Menu_Head_Task");
@@ -77,7 +77,7 @@ public class JobsMenu
     }
 
     [Fact]
-    public void Job04_SoundTogglesKeptAcrossStartsSystemPanelAndExit()
+    public void SoundTogglesKeptAcrossStartsSystemPanelAndExit()
     {
         Scene s = World.New();
         s.Click("MenuBtnManager/Menu_Head_System");
@@ -98,7 +98,7 @@ public class JobsMenu
     }
 
     [Fact]
-    public void Job05_HeroPickerRefusesHeroes2And3AndLocksAdvancedMode()
+    public void HeroPickerRefusesHeroes2And3AndLocksAdvancedMode()
     {
         Scene s = World.New();
         ChooseHeroPanel p = ChooseHeroPanel.GetInstance();
@@ -125,7 +125,7 @@ public class JobsMenu
     }
 
     [Fact]
-    public void Job16_ContinueRestoresTheSavedRun()
+    public void ContinueRestoresTheSavedRun()
     {
         Scene s = World.Floor();
         string map = s.Map();

@@ -1,14 +1,14 @@
 using System.Linq;
 using Xunit;
 
-// Jobs 10, 11 and 14: the city's shops, chance events, treasures.
-public class JobsCity
+// The city's shops, chance events, treasures.
+public class CityTests
 {
     static HeadPanelManager Head { get { return HeadPanelManager.getInstance(); } }
     static CardManager Cards { get { return CardManager.getInstance(); } }
 
     [Fact]
-    public void Job10_CityShopsThenLeaveAndSave()
+    public void CityShopsThenLeaveAndSave()
     {
         Scene s = World.Floor(5);
         World.WalkTo(s, 'C');
@@ -57,7 +57,7 @@ public class JobsCity
     }
 
     [Fact]
-    public void Job11_ChanceTilesOpenSmallAndBigEvents()
+    public void ChanceTilesOpenSmallAndBigEvents()
     {
         Scene s = World.Floor(7);
         MainEventPanel p = MainEventPanel.getInstance();
@@ -88,7 +88,7 @@ public class JobsCity
     static int[] Owned() { return Head.GetSceneBuffList().Select(b => b.GetData().BuffNumber).ToArray(); }
 
     [Fact]
-    public void Job14_TreasuresGainReplaceDuplicatesAndEffects()
+    public void TreasuresGainReplaceDuplicatesAndEffects()
     {
         Scene s = World.Floor(9);
         World.WalkTo(s, 'C');
