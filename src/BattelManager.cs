@@ -4,7 +4,6 @@ using DG.Tweening;
 using System.Collections.Generic;
 using System;
 using LitJson;
-using AB.Utite.Json;
 /// <summary>
 /// Scene singleton for a battle: holds the hero, the monsters on the field and the current round,
 /// and runs the round, damage and game-over flow. Set in Awake, so getInstance returns null before

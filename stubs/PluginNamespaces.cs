@@ -1,4 +1,3 @@
-// Stand-in for two plug-ins the game's files name in `using` lines but take nothing from:
-// the DOTween tweening plug-in (DG.Tweening) and a JSON helper (AB.Utite.Json). Empty namespaces.
+// Stand-in for a plug-in the game's files name in a `using` line but take nothing from:
+// the DOTween tweening plug-in (DG.Tweening). An empty namespace.
 namespace DG.Tweening { }
-namespace AB.Utite.Json { }
