@@ -250,9 +250,9 @@ public class BasicAttribute : MonoBehaviour {
     /// </summary>
     public void EndArmor(bool bybattel=false) {
         if(CombatLogic.getInstance().Get_rushan()&&modeltype==1&&!bybattel) {
-            int num = Armor - 45;
-            if (num > 0) {
-                Armor = num;
+            int keptarmor = Armor - 45;
+            if (keptarmor > 0) {
+                Armor = keptarmor;
             }
             else {
                 Armor = 0;
@@ -272,12 +272,12 @@ public class BasicAttribute : MonoBehaviour {
 
     /// <summary>
     /// Deals half the current armor, rounded by ToolClass, as normal damage, so armor absorbs it
-    /// first. Example: 7 armor gives num from 3.5.
+    /// first. Example: 7 armor gives damage from 3.5.
     /// </summary>
     public void ReduceHarfArmor() {
         if (Armor > 0) {
-            int num = ToolClass.getInstance().GetInt(Armor / 2.0f);
-            ReduceHP(num);
+            int damage = ToolClass.getInstance().GetInt(Armor / 2.0f);
+            ReduceHP(damage);
         }
     }
   
@@ -287,14 +287,14 @@ public class BasicAttribute : MonoBehaviour {
     /// </summary>
     public void ReduceHP(int value) {
         if (value >= Armor) {
-            int f = value - Armor;
+            int excess = value - Armor;
             if (Armor > 0) {
                 // bybattel=true makes sure broken armor goes to 0 even with "rushan".
                 EndArmor(true);
-                StartCoroutine(xuetiao.SpecialReduceHP(-f));
+                StartCoroutine(xuetiao.SpecialReduceHP(-excess));
             }
             else {
-                xuetiao.ChangeHP(-f);
+                xuetiao.ChangeHP(-excess);
             }
         }
         else {
@@ -457,13 +457,13 @@ public class BasicAttribute : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Expects names like "x_name(...)"; with no '_' the index s[1] throws.
+    /// Expects names like "x_name(...)"; with no '_' the index parts[1] throws.
     /// </summary>
     public string getname() {
         string all = gameObject.name;
-        string[] s = all.Split('_');
-        string[] a = s[1].Split('(');
-        return a[0];
+        string[] parts = all.Split('_');
+        string[] nameparts = parts[1].Split('(');
+        return nameparts[0];
     }
 
 

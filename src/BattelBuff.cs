@@ -31,9 +31,9 @@ public class BattelBuff:BaseBuff
     /// <summary>
     /// Does nothing when no handler is attached.
     /// </summary>
-    public void Trig(int value)
+    public void Trig(int nub)
     {
         if (tickEvent != null)
-            tickEvent(value);
+            tickEvent(nub);
     }
 }

@@ -53,17 +53,17 @@ public class BattelBuffItem : MonoBehaviour {
         return item.time;
     }
 
-    public bool ChangeValue(int va) {
+    public bool ChangeValue(int addvalue) {
         StartCoroutine(PlayAnimation());
         bool isclear = false;
         if (item.AllBatell)
         {
-            item.value += va;
+            item.value += addvalue;
             value.text = item.value.ToString();
         }
         else {
             // Time is clamped at 0; value is not clamped and can go negative.
-            item.time += va;
+            item.time += addvalue;
             if (item.time < 0) {
                 item.time = 0;
             }

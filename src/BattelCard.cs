@@ -107,20 +107,20 @@ public class QuanFa
 public static class GetQuanFa
 {
 	//给牌添加关键词
-	private static void AddKeyWord(BattelCard A, string keyword)
+	private static void AddKeyWord(BattelCard card, string keyword)
 	{
 		// Keyword is a comma-separated list. A keyword that already matches an entry exactly is
 		// not appended again. For example, "活力" plus "机智" gives "活力,机智", and adding "活力" again
 		// leaves it unchanged.
 		bool b_iskey = false;
-		if (A.Keyword == null)
+		if (card.Keyword == null)
 		{
 
-			A.Keyword = keyword;
+			card.Keyword = keyword;
 		}
 		else
 		{
-			string[] keys = A.Keyword.Split(',');
+			string[] keys = card.Keyword.Split(',');
 			for (int i = 0; i < keys.Length; i++)
 			{
 				if (keys[i] == keyword)
@@ -130,13 +130,13 @@ public static class GetQuanFa
 			}
 			if (!b_iskey)
 			{
-				A.Keyword += ("," + keyword);
+				card.Keyword += ("," + keyword);
 
 			}
 		}
 	}
 	//添加战斗卡的描述
-	private static void AddBattelCardBuff(BattelCard A, QuanFa B)
+	private static void AddBattelCardBuff(BattelCard card, QuanFa quanfa)
 	{
 		// Any failure is swallowed, such as a buff with no count, a non-numeric count or a null
 		// UpgradeBuff. In that case Introduce may already have its suffix while UpgradeIntroduce
@@ -146,118 +146,118 @@ public static class GetQuanFa
 			// A buff string is "Code,Count" and only its first code is examined. For example,
 			// "JingJi,3" appends ",附加[ff0000]荆棘[-]3层". The upgrade count is read from UpgradeBuff
 			// on its own.
-			string[] buff_split = A.OrdinaryBuff.Split(',');
-			string[] up_buff_split = A.UpgradeBuff.Split(',');
+			string[] buff_split = card.OrdinaryBuff.Split(',');
+			string[] up_buff_split = card.UpgradeBuff.Split(',');
 			if (buff_split.Length > 0)
 			{
 				if (buff_split[0] == "AddHarm_Attacker")
 				{
 					// [ff0000]...[-] wraps the term in red colour markup inside the description
 					// text.
-					A.Introduce += ",[ff0000]攻击强化[-],持续" + 
+					card.Introduce += ",[ff0000]攻击强化[-],持续" + 
 					               int.Parse(buff_split[1]) + "回合";
-					A.UpgradeIntroduce += ",[ff0000]攻击强化[-],持续" +
+					card.UpgradeIntroduce += ",[ff0000]攻击强化[-],持续" +
 														 int.Parse(up_buff_split[1]) + "回合";
-					AddKeyWord(A, "攻击强化");
+					AddKeyWord(card, "攻击强化");
 				}
 				if (buff_split[0] == "ReduceHarm_Defender")
 				{
-					A.Introduce += ",[ff0000]防御强化[-],持续" +
+					card.Introduce += ",[ff0000]防御强化[-],持续" +
 														 int.Parse(buff_split[1]) + "回合";
-					A.UpgradeIntroduce += ",[ff0000]防御强化[-],持续" +
+					card.UpgradeIntroduce += ",[ff0000]防御强化[-],持续" +
 														 int.Parse(up_buff_split[1]) + "回合";
-					AddKeyWord(A, "防御强化");
+					AddKeyWord(card, "防御强化");
 				}
 				if (buff_split[0] == "AddHarm_Defender")
 				{
-					A.Introduce += ",附加[ff0000]破绽[-],持续" +
+					card.Introduce += ",附加[ff0000]破绽[-],持续" +
 														 int.Parse(buff_split[1]) + "回合";
-					A.UpgradeIntroduce += ",附加[ff0000]破绽[-],持续" +
+					card.UpgradeIntroduce += ",附加[ff0000]破绽[-],持续" +
 														 int.Parse(up_buff_split[1]) + "回合";
-					AddKeyWord(A, "破绽");
+					AddKeyWord(card, "破绽");
 				}
 				if (buff_split[0] == "ReduceHarm_Attacker")
 				{
-					A.Introduce += ",附加[ff0000]虚弱[-],持续" +
+					card.Introduce += ",附加[ff0000]虚弱[-],持续" +
 														 int.Parse(buff_split[1]) + "回合";
-					A.UpgradeIntroduce += ",附加[ff0000]虚弱[-],持续" +
+					card.UpgradeIntroduce += ",附加[ff0000]虚弱[-],持续" +
 														 int.Parse(up_buff_split[1]) + "回合";
-					AddKeyWord(A, "虚弱");
+					AddKeyWord(card, "虚弱");
 				}
 				if (buff_split[0] == "JingJi")
 				{
-					A.Introduce += ",附加[ff0000]荆棘[-]" +
+					card.Introduce += ",附加[ff0000]荆棘[-]" +
 														 int.Parse(buff_split[1]) + "层";
-					A.UpgradeIntroduce += ",附加[ff0000]荆棘[-]" +
+					card.UpgradeIntroduce += ",附加[ff0000]荆棘[-]" +
 														 int.Parse(up_buff_split[1]) + "层";
-					AddKeyWord(A, "荆棘");
+					AddKeyWord(card, "荆棘");
 				}
 				if (buff_split[0] == "Liliang")
 				{
-					A.Introduce += ",增加" + int.Parse(buff_split[1]) +
+					card.Introduce += ",增加" + int.Parse(buff_split[1]) +
 														 "点[ff0000]灵气[-]";
-					A.UpgradeIntroduce += ",增加" + int.Parse(up_buff_split[1]) +
+					card.UpgradeIntroduce += ",增加" + int.Parse(up_buff_split[1]) +
 														 "点[ff0000]灵气[-]";
-					AddKeyWord(A, "灵气");
+					AddKeyWord(card, "灵气");
 				}
 				// JianXue, JiaXue, JiaNeng, ChouPai and TaXu write text only and add no keyword.
 				if (buff_split[0] == "JianXue")
 				{
-					A.Introduce += ",失去" + int.Parse(buff_split[1]) +
+					card.Introduce += ",失去" + int.Parse(buff_split[1]) +
 														 "点生命";
-					A.UpgradeIntroduce += ",失去" + int.Parse(up_buff_split[1]) +
+					card.UpgradeIntroduce += ",失去" + int.Parse(up_buff_split[1]) +
 														 "点生命";
 				}
 				if (buff_split[0] == "JiaXue")
 				{
-					A.Introduce += ",增加" + int.Parse(buff_split[1]) +
+					card.Introduce += ",增加" + int.Parse(buff_split[1]) +
 														 "点生命";
-					A.UpgradeIntroduce += ",增加" + int.Parse(up_buff_split[1]) +
+					card.UpgradeIntroduce += ",增加" + int.Parse(up_buff_split[1]) +
 														 "点生命";
 				}
 				if (buff_split[0] == "JiaNeng")
 				{
-					A.Introduce += ",增加" + int.Parse(buff_split[1]) +
+					card.Introduce += ",增加" + int.Parse(buff_split[1]) +
 														 "点能量";
-					A.UpgradeIntroduce += ",增加" + int.Parse(up_buff_split[1]) +
+					card.UpgradeIntroduce += ",增加" + int.Parse(up_buff_split[1]) +
 														 "点能量";
 				}
 				if (buff_split[0] == "HuoLi")
 				{
-					A.Introduce += ",增加" + int.Parse(buff_split[1]) +
+					card.Introduce += ",增加" + int.Parse(buff_split[1]) +
 														 "点[ff0000]活力[-]";
-					A.UpgradeIntroduce += ",增加" + int.Parse(up_buff_split[1]) +
+					card.UpgradeIntroduce += ",增加" + int.Parse(up_buff_split[1]) +
 														 "点[ff0000]活力[-]";
-					AddKeyWord(A, "活力");
+					AddKeyWord(card, "活力");
 				}
 				if (buff_split[0] == "JiZhi")
 				{
-					A.Introduce += ",增加" + int.Parse(buff_split[1]) +
+					card.Introduce += ",增加" + int.Parse(buff_split[1]) +
 														 "点[ff0000]机智[-]";
-					A.UpgradeIntroduce += ",增加" + int.Parse(up_buff_split[1]) +
+					card.UpgradeIntroduce += ",增加" + int.Parse(up_buff_split[1]) +
 														 "点[ff0000]机智[-]";
-					AddKeyWord(A, "机智");
+					AddKeyWord(card, "机智");
 				}
 				if (buff_split[0] == "QiangJian")
 				{
-					A.Introduce += ",增加" + int.Parse(buff_split[1]) +
+					card.Introduce += ",增加" + int.Parse(buff_split[1]) +
 														 "点[ff0000]强健[-]";
-					A.UpgradeIntroduce += ",增加" + int.Parse(up_buff_split[1]) +
+					card.UpgradeIntroduce += ",增加" + int.Parse(up_buff_split[1]) +
 														 "点[ff0000]强健[-]";
-					AddKeyWord(A, "强健");
+					AddKeyWord(card, "强健");
 				}
 				if (buff_split[0] == "ChouPai")
 				{
-					A.Introduce += ",抽取" + int.Parse(buff_split[1]) +
+					card.Introduce += ",抽取" + int.Parse(buff_split[1]) +
 														 "张卡牌";
-					A.UpgradeIntroduce += ",抽取" + int.Parse(up_buff_split[1]) +
+					card.UpgradeIntroduce += ",抽取" + int.Parse(up_buff_split[1]) +
 														 "张卡牌";
 				}
 				if (buff_split[0] == "TaXu")
 				{
-					A.Introduce += ",获得" + int.Parse(buff_split[1]) +
+					card.Introduce += ",获得" + int.Parse(buff_split[1]) +
 														 "层[ff0000]踏虚[-]";
-					A.UpgradeIntroduce += ",获得" + int.Parse(up_buff_split[1]) +
+					card.UpgradeIntroduce += ",获得" + int.Parse(up_buff_split[1]) +
 														 "层[ff0000]踏虚[-]";
 				}
 			}
@@ -269,100 +269,100 @@ public static class GetQuanFa
 	}
 
 	//改变战斗卡描述和数据
-	public static BattelCard Change(BattelCard A, QuanFa B)
+	public static BattelCard Change(BattelCard card, QuanFa quanfa)
 	{
-		// Change mutates A in place and returns it, so clone first to keep the template intact.
+		// Change mutates card in place and returns it, so clone first to keep the template intact.
 		// The QuanFaType branches assign the descriptions, and the Zhuti and buff steps then
 		// append to them, so this order must hold. If no QuanFaType matches, the card's existing
 		// text is kept and appended to. For example, JiaShang with values 2/4 and Zhuti HuJia with
 		// OrdinaryValue 5 gives "[ff0000]秘笈:+2伤害[-],增加5点护甲".
-		if (B.QuanFaType == "JiaShang")
+		if (quanfa.QuanFaType == "JiaShang")
 		{
-			A.Introduce = "[ff0000]秘笈:+" + B.QuanFaOrdinaryValue + "伤害[-]";
-			A.UpgradeIntroduce = "[ff0000]秘笈:+" + B.QuanFaUpgradeValue + "伤害[-]";
+			card.Introduce = "[ff0000]秘笈:+" + quanfa.QuanFaOrdinaryValue + "伤害[-]";
+			card.UpgradeIntroduce = "[ff0000]秘笈:+" + quanfa.QuanFaUpgradeValue + "伤害[-]";
 		}
-		if (B.QuanFaType == "JiaNeng")
+		if (quanfa.QuanFaType == "JiaNeng")
 		{
-			A.Introduce = "[ff0000]秘笈:+" + B.QuanFaOrdinaryValue + "能量[-]";
-			A.UpgradeIntroduce = "[ff0000]秘笈:+" + B.QuanFaUpgradeValue + "能量[-]";
+			card.Introduce = "[ff0000]秘笈:+" + quanfa.QuanFaOrdinaryValue + "能量[-]";
+			card.UpgradeIntroduce = "[ff0000]秘笈:+" + quanfa.QuanFaUpgradeValue + "能量[-]";
 		}
-		if (B.QuanFaType == "ChouPai")
+		if (quanfa.QuanFaType == "ChouPai")
 		{
-			A.Introduce = "[ff0000]秘笈:+" + B.QuanFaOrdinaryValue + "抽牌[-]";
-			A.UpgradeIntroduce = "[ff0000]秘笈:+" + B.QuanFaUpgradeValue + "抽牌[-]";
+			card.Introduce = "[ff0000]秘笈:+" + quanfa.QuanFaOrdinaryValue + "抽牌[-]";
+			card.UpgradeIntroduce = "[ff0000]秘笈:+" + quanfa.QuanFaUpgradeValue + "抽牌[-]";
 		}
-		if (B.QuanFaType == "Liliang")
+		if (quanfa.QuanFaType == "Liliang")
 		{
-			A.Introduce = "[ff0000]秘笈:+" + B.QuanFaOrdinaryValue + "灵气[-]";
-			A.UpgradeIntroduce = "[ff0000]秘笈:+" + B.QuanFaUpgradeValue + "灵气[-]";
+			card.Introduce = "[ff0000]秘笈:+" + quanfa.QuanFaOrdinaryValue + "灵气[-]";
+			card.UpgradeIntroduce = "[ff0000]秘笈:+" + quanfa.QuanFaUpgradeValue + "灵气[-]";
 		}
-		if (B.QuanFaType == "HuoLi")
+		if (quanfa.QuanFaType == "HuoLi")
 		{
-			A.Introduce = "[ff0000]秘笈:+" + B.QuanFaOrdinaryValue + "活力[-]";
-			A.UpgradeIntroduce = "[ff0000]秘笈:+" + B.QuanFaUpgradeValue + "活力[-]";
-			AddKeyWord(A, "活力");
+			card.Introduce = "[ff0000]秘笈:+" + quanfa.QuanFaOrdinaryValue + "活力[-]";
+			card.UpgradeIntroduce = "[ff0000]秘笈:+" + quanfa.QuanFaUpgradeValue + "活力[-]";
+			AddKeyWord(card, "活力");
 		}
-		if (B.QuanFaType == "JiZhi")
+		if (quanfa.QuanFaType == "JiZhi")
 		{
-			A.Introduce = "[ff0000]秘笈:+" + B.QuanFaOrdinaryValue + "机智[-]";
-			A.UpgradeIntroduce = "[ff0000]秘笈:+" + B.QuanFaUpgradeValue + "机智[-]";
-			AddKeyWord(A, "机智");
+			card.Introduce = "[ff0000]秘笈:+" + quanfa.QuanFaOrdinaryValue + "机智[-]";
+			card.UpgradeIntroduce = "[ff0000]秘笈:+" + quanfa.QuanFaUpgradeValue + "机智[-]";
+			AddKeyWord(card, "机智");
 		}
-		if (B.QuanFaType == "QiangJian")
+		if (quanfa.QuanFaType == "QiangJian")
 		{
-			A.Introduce = "[ff0000]秘笈:+" + B.QuanFaOrdinaryValue + "强健[-]";
-			A.UpgradeIntroduce = "[ff0000]秘笈:+" + B.QuanFaUpgradeValue + "强健[-]";
-			AddKeyWord(A, "强健");
+			card.Introduce = "[ff0000]秘笈:+" + quanfa.QuanFaOrdinaryValue + "强健[-]";
+			card.UpgradeIntroduce = "[ff0000]秘笈:+" + quanfa.QuanFaUpgradeValue + "强健[-]";
+			AddKeyWord(card, "强健");
 		}
-		if (B.QuanFaType == "HuJia")
+		if (quanfa.QuanFaType == "HuJia")
 		{
-			A.Introduce = "[ff0000]秘笈:+" + B.QuanFaOrdinaryValue + "护甲[-]";
-			A.UpgradeIntroduce = "[ff0000]秘笈:+" + B.QuanFaUpgradeValue + "护甲[-]";
+			card.Introduce = "[ff0000]秘笈:+" + quanfa.QuanFaOrdinaryValue + "护甲[-]";
+			card.UpgradeIntroduce = "[ff0000]秘笈:+" + quanfa.QuanFaUpgradeValue + "护甲[-]";
 		}
 
-		if (B.Zhuti == "HuJia")
+		if (quanfa.Zhuti == "HuJia")
 		{
-			A.Introduce += ",增加" + A.OrdinaryValue + "点护甲";
-			A.UpgradeIntroduce += ",增加" + A.UpgradeValue + "点护甲";
+			card.Introduce += ",增加" + card.OrdinaryValue + "点护甲";
+			card.UpgradeIntroduce += ",增加" + card.UpgradeValue + "点护甲";
 		}
-		if (B.Zhuti == "JiaNeng")
+		if (quanfa.Zhuti == "JiaNeng")
 		{
-			A.Introduce += ",增加" + A.OrdinaryValue + "点能量";
-			A.UpgradeIntroduce += ",增加" + A.UpgradeValue + "点能量";
+			card.Introduce += ",增加" + card.OrdinaryValue + "点能量";
+			card.UpgradeIntroduce += ",增加" + card.UpgradeValue + "点能量";
 		}
-		if (B.Zhuti == "ChouPai")
+		if (quanfa.Zhuti == "ChouPai")
 		{
-			A.Introduce += ",抽取" + A.OrdinaryValue + "张卡牌";
-			A.UpgradeIntroduce += ",抽取" + A.UpgradeValue + "张卡牌";
+			card.Introduce += ",抽取" + card.OrdinaryValue + "张卡牌";
+			card.UpgradeIntroduce += ",抽取" + card.UpgradeValue + "张卡牌";
 		}
-		if (B.Zhuti == "DanShang")
+		if (quanfa.Zhuti == "DanShang")
 		{
 			// Damage is written as "*" rather than a number from OrdinaryValue or UpgradeValue.
-			A.Introduce += ",造成*点伤害";
-			A.UpgradeIntroduce += ",造成*点伤害";
+			card.Introduce += ",造成*点伤害";
+			card.UpgradeIntroduce += ",造成*点伤害";
 		}
-		if (B.Zhuti == "QunShang")
+		if (quanfa.Zhuti == "QunShang")
 		{
-			A.Introduce += ",对全部敌人造成*点伤害";
-			A.UpgradeIntroduce += ",对全部敌人造成*点伤害";
+			card.Introduce += ",对全部敌人造成*点伤害";
+			card.UpgradeIntroduce += ",对全部敌人造成*点伤害";
 		}
-		if (B.Zhuti == "DanShang_QuanNeng")
+		if (quanfa.Zhuti == "DanShang_QuanNeng")
 		{
-			A.Introduce += ",消耗全部能量，造成*点伤害X次";
+			card.Introduce += ",消耗全部能量，造成*点伤害X次";
 			// The upgraded text reads X+1 hits against X for the normal version.
-			A.UpgradeIntroduce += ",消耗全部能量，造成*点伤害(X+1)次";
+			card.UpgradeIntroduce += ",消耗全部能量，造成*点伤害(X+1)次";
 		}
-		if (B.Zhuti == "QunShang_QuanNeng")
+		if (quanfa.Zhuti == "QunShang_QuanNeng")
 		{
-			A.Introduce += ",消耗全部能量，对全体造成*点伤害X次";
-			A.UpgradeIntroduce += ",消耗全部能量，对全体造成*点伤害(X+1)次";
+			card.Introduce += ",消耗全部能量，对全体造成*点伤害X次";
+			card.UpgradeIntroduce += ",消耗全部能量，对全体造成*点伤害(X+1)次";
 		}
 		// Buff text is added only when OrdinaryBuff is set. A null UpgradeBuff paired with a set
 		// OrdinaryBuff ends in the swallowed exception.
-		if (A.OrdinaryBuff != null)
+		if (card.OrdinaryBuff != null)
 		{
-			AddBattelCardBuff(A, B);
+			AddBattelCardBuff(card, quanfa);
 		}
-		return A;
+		return card;
 	}
 }

@@ -651,14 +651,14 @@ public class BattelManager : MonoBehaviour {
 		int result = 0;
 		//攻击时的加成
 		float attackernum = ComputationalAttacker (Attacker, value,false);
-		int valuenum = Convert.ToInt32 (Math.Round ((Double)attackernum, MidpointRounding.AwayFromZero));
+		int valuenum = Convert.ToInt32 (Math.Round (attackernum, MidpointRounding.AwayFromZero));
 		//修正对自己所受的伤害过滤
 		if (valuenum < 0) {
 			valuenum = 0;
 		}
 		//防守时的折减
 		float defendernum = ComputationalDefender (getInstance ().GetHero (), valuenum, false);
-		int reducenum = Convert.ToInt32 (Math.Round ((Double)defendernum, MidpointRounding.AwayFromZero));
+		int reducenum = Convert.ToInt32 (Math.Round (defendernum, MidpointRounding.AwayFromZero));
 
 		//最终的减免
 		result = valuenum - reducenum;
@@ -681,13 +681,13 @@ public class BattelManager : MonoBehaviour {
 		int result = 0;
 		//攻击时的加成
 		float attackernum = ComputationalAttacker (Attacker, value, AttackerIsHero);
-		int valuenum = Convert.ToInt32 (Math.Round ((Double)attackernum, MidpointRounding.AwayFromZero));
+		int valuenum = Convert.ToInt32 (Math.Round (attackernum, MidpointRounding.AwayFromZero));
 		if (valuenum < 0) {
 			valuenum = 0;
 		}
 		//防守时的折减
 		float defendernum = ComputationalDefender (Defender, valuenum, AttackerIsHero);
-		int reducenum = Convert.ToInt32 (Math.Round ((Double)defendernum, MidpointRounding.AwayFromZero));
+		int reducenum = Convert.ToInt32 (Math.Round (defendernum, MidpointRounding.AwayFromZero));
 
 		//最终的减免
 		result = valuenum - reducenum;
@@ -712,33 +712,33 @@ public class BattelManager : MonoBehaviour {
     /// <param name="AttackerIsHero">If set to <c>true</c> attacker is hero.</param>
     public float ComputationalDefender(BasicAttribute Defender, float value, bool AttackerIsHero)
     {
-        float z1 = 1f;
-        BattelBuffItem item2 = Defender.GetBuff("ReduceHarm_Defender");
-        if (item2 != null)
+        float harmrate = 1f;
+        BattelBuffItem buffitem = Defender.GetBuff("ReduceHarm_Defender");
+        if (buffitem != null)
         {
-			if (item2.GetItem ().NowLevel == 1 && AttackerIsHero) {
+			if (buffitem.GetItem ().NowLevel == 1 && AttackerIsHero) {
 
-				z1 *= (1 - item2.GetItem().UpgradeValue / 100.0f);
+				harmrate *= (1 - buffitem.GetItem().UpgradeValue / 100.0f);
 			}
 			else{
-				z1 *= (1-item2.GetItem ().OrdinaryValue / 100.0f);
+				harmrate *= (1-buffitem.GetItem ().OrdinaryValue / 100.0f);
 			}
         }
-		item2 = Defender.GetBuff ("AddHarm_Defender");
-		if (item2 != null)
+		buffitem = Defender.GetBuff ("AddHarm_Defender");
+		if (buffitem != null)
 		{
-			if (item2.GetItem ().NowLevel == 1 && AttackerIsHero) {
-				z1 *= ((item2.GetItem().UpgradeValue / 100.0f) + 1);
+			if (buffitem.GetItem ().NowLevel == 1 && AttackerIsHero) {
+				harmrate *= ((buffitem.GetItem().UpgradeValue / 100.0f) + 1);
 			}
 			else{
-				z1 *= ((item2.GetItem ().OrdinaryValue / 100.0f) + 1);
+				harmrate *= ((buffitem.GetItem ().OrdinaryValue / 100.0f) + 1);
 			}
 		}
-		item2 = Defender.GetBuff ("TaXu");
-		if (item2 != null) {
-			z1 = 0;
+		buffitem = Defender.GetBuff ("TaXu");
+		if (buffitem != null) {
+			harmrate = 0;
 		}
-        return value * (1 - z1);
+        return value * (1 - harmrate);
     }
 
     /// <summary>
@@ -750,44 +750,44 @@ public class BattelManager : MonoBehaviour {
     /// <param name="AttackerIsHero">If set to <c>true</c> attacker is hero.</param>
     public float ComputationalAttacker(BasicAttribute Attacker, int value, bool AttackerIsHero)
     {
-        int z2 = 0;
-        BattelBuffItem item2 = Attacker.GetBuff("Liliang");
-		if (item2 != null) {
-			if (item2.GetItem().NowLevel == 1 && AttackerIsHero) {
-				z2 += item2.GetItem().value * 2;
+        int liliangnum = 0;
+        BattelBuffItem buffitem = Attacker.GetBuff("Liliang");
+		if (buffitem != null) {
+			if (buffitem.GetItem().NowLevel == 1 && AttackerIsHero) {
+				liliangnum += buffitem.GetItem().value * 2;
 			}
 			else{
-				z2 += item2.GetItem ().value;
+				liliangnum += buffitem.GetItem ().value;
 			}
 		}
-        if (z2 < 0)
+        if (liliangnum < 0)
         {
-            z2 = 0;
+            liliangnum = 0;
         }
-        float z1 = 1f;
-        item2 = Attacker.GetBuff("AddHarm_Attacker");
-        if (item2 != null)
+        float harmrate = 1f;
+        buffitem = Attacker.GetBuff("AddHarm_Attacker");
+        if (buffitem != null)
         {
-			if (item2.GetItem ().NowLevel == 1 && AttackerIsHero) {
+			if (buffitem.GetItem ().NowLevel == 1 && AttackerIsHero) {
 
-				z1 *= ((item2.GetItem().UpgradeValue / 100f) + 1f);
+				harmrate *= ((buffitem.GetItem().UpgradeValue / 100f) + 1f);
 			}
 			else{
-				z1 *= ((item2.GetItem ().OrdinaryValue / 100f) + 1f);
+				harmrate *= ((buffitem.GetItem ().OrdinaryValue / 100f) + 1f);
 			}
         }
 
-		item2 = Attacker.GetBuff("ReduceHarm_Attacker");
-		if (item2 != null)
+		buffitem = Attacker.GetBuff("ReduceHarm_Attacker");
+		if (buffitem != null)
 		{
-			if (item2.GetItem ().NowLevel == 1 && AttackerIsHero) {
+			if (buffitem.GetItem ().NowLevel == 1 && AttackerIsHero) {
 
-				z1 *= (1- item2.GetItem().UpgradeValue / 100.0f);
+				harmrate *= (1- buffitem.GetItem().UpgradeValue / 100.0f);
 			}
 			else{
-				z1 *= (1 - item2.GetItem ().OrdinaryValue / 100.0f);
+				harmrate *= (1 - buffitem.GetItem ().OrdinaryValue / 100.0f);
 			}
 		}
-        return (value + z2) * z1;
+        return (value + liliangnum) * harmrate;
     }
 }

@@ -4,17 +4,16 @@ using UnityEngine;
 public class BloodEffect : MonoBehaviour
 {
     public UILabel label;
-    private Vector3 po;
+    private Vector3 startpos;
     private float move = 50F;
     private bool iscanmove = true;
 
     /// <summary>
     /// The number starts 120 units above the given point.
     /// </summary>
-    public void Init(Vector3 v3)
+    public void Init(Vector3 location)
     {
-        Vector3 v = new Vector3(0F,120F,0F);
-        po = v3+v;
+        startpos = location + new Vector3(0F,120F,0F);
     }
 
     public bool GetIsCanMove()
@@ -29,7 +28,7 @@ public class BloodEffect : MonoBehaviour
     {
         transform.localScale = new Vector3(1F,1F,1F);
         iscanmove = false;
-        transform.localPosition = po;
+        transform.localPosition = startpos;
         float time = 0.4F;
         // Positive values get a plus sign; zero and negatives print as they are, e.g. -5.
         if (nub > 0)

@@ -52,22 +52,22 @@ public class Monster : BasicAttribute {
                 if (round[i] != string.Empty) {
                     AttackTypeRound.Add(int.Parse(round[i]));
                 }
-            } catch (Exception e) { }
+            } catch (Exception) { }
         }
         Initialization(0);
-        int num = 0;
+        int nandunum = 0;
         if (ChooseHeroPanel.GetInstance().IsActive(2)) {
-            num ++;
+            nandunum ++;
         }
         if (ChooseHeroPanel.GetInstance().IsActive(9)) {
-            num ++;
+            nandunum ++;
         }
         if (infor.Difficulty_Attack != 0) {
             // This writes into the shared information object, so calling it twice with the same
             // object adds the bonus twice.
-            information.AttackValue_1 = (int.Parse(information.AttackValue_1) + num * infor.Difficulty_Attack).ToString();
+            information.AttackValue_1 = (int.Parse(information.AttackValue_1) + nandunum * infor.Difficulty_Attack).ToString();
         }
-        XuetiaoInit(information.MaxHP+ num * information.Difficulty_HP, information.MaxHP+ num * information.Difficulty_HP);
+        XuetiaoInit(information.MaxHP+ nandunum * information.Difficulty_HP, information.MaxHP+ nandunum * information.Difficulty_HP);
         BuffGridInit(false);
     }
     /// <summary>
@@ -123,12 +123,12 @@ public class Monster : BasicAttribute {
         float attacktime = 0.5f;
         string type = GetAttackType();
         if (type == "Attack") {
-            int num = BattelManager.getInstance().ChangeAttackIntroduce(this, int.Parse(GetAttackValue()));
-            StartCoroutine(MonsterAttack(num, 1));
+            int damage = BattelManager.getInstance().ChangeAttackIntroduce(this, int.Parse(GetAttackValue()));
+            StartCoroutine(MonsterAttack(damage, 1));
         }
         if (type == "HeavyBlow") {
-            int num = BattelManager.getInstance().ChangeAttackIntroduce(this, int.Parse(GetAttackValue()) * int.Parse(Getinformation().AttackValue_1));
-            StartCoroutine(MonsterAttack(num, 1));
+            int damage = BattelManager.getInstance().ChangeAttackIntroduce(this, int.Parse(GetAttackValue()) * int.Parse(Getinformation().AttackValue_1));
+            StartCoroutine(MonsterAttack(damage, 1));
         }
        if (type == "Buff") {
             AddBuff(AttackValue, false);
@@ -139,8 +139,8 @@ public class Monster : BasicAttribute {
 
         }
         if (type == "LianXuAttack") {
-            int num = BattelManager.getInstance().ChangeAttackIntroduce(this, int.Parse(GetAttackValue()));
-            StartCoroutine(MonsterAttack(num, 6));
+            int damage = BattelManager.getInstance().ChangeAttackIntroduce(this, int.Parse(GetAttackValue()));
+            StartCoroutine(MonsterAttack(damage, 6));
             attacktime = 1.5f;
         }
 
@@ -175,8 +175,8 @@ public class Monster : BasicAttribute {
     /// Buffs are separated by '*' and their fields by ','. Pieces without a comma are ignored.
     /// ishero sends the buffs to the hero instead of this monster.
     /// </summary>
-    void AddBuff(string AttackValue,bool ishero) {
-        string[] buffs = AttackValue.Split('*');
+    void AddBuff(string buffstr,bool ishero) {
+        string[] buffs = buffstr.Split('*');
         for (int i = 0; i < buffs.Length; i++) {
             if (buffs[i].Contains(",")) {
                 string[] bufvalue = buffs[i].Split(',');
@@ -192,9 +192,9 @@ public class Monster : BasicAttribute {
     /// <summary>
     /// Hits start when the attack animation reaches its hit point and are spaced 0.2 seconds apart.
     /// </summary>
-    public IEnumerator MonsterAttack(int nub,int attack=1) {
+    public IEnumerator MonsterAttack(int nub,int times=1) {
         yield return new WaitForSeconds(PlayOneAttack());
-        for (int i = 0; i < attack; i++) {
+        for (int i = 0; i < times; i++) {
             StartCoroutine(MonsterAttack_1(nub,i*0.2f));
         }
     }

@@ -6,7 +6,7 @@ public class MonsterIntention : MonoBehaviour
     public UISprite iamge;
     public UILabel nub;
     public TweenScale scale;
-    private string type = string.Empty;
+    private string introduce = string.Empty;
     private string head = string.Empty;
     public IEnumerator<YieldInstruction> Play()
     {
@@ -29,25 +29,25 @@ public class MonsterIntention : MonoBehaviour
             // Attack values must parse as int or the call throws; a HeavyBlow multiplies the value
             // by AttackValue_1 before adjustment.
             int nowatk = BattelManager.getInstance().ChangeAttackIntroduce(mons, int.Parse(mons.GetAttackValue()));
-            type = "敌人将造成"+nowatk.ToString()+"点伤害";
+            introduce = "敌人将造成"+nowatk.ToString()+"点伤害";
             nub.text = nowatk.ToString();
             iamge.spriteName = "tiaozhanicon";
         }
         if (nowtype == "HeavyBlow")
         {
             int nowatk = BattelManager.getInstance().ChangeAttackIntroduce(mons,int.Parse(mons.GetAttackValue()) * int.Parse(mons.Getinformation().AttackValue_1));
-            type = "敌人将造成" + nowatk.ToString() + "点伤害";
+            introduce = "敌人将造成" + nowatk.ToString() + "点伤害";
             nub.text = nowatk.ToString();
             iamge.spriteName = "tiaozhanicon";
         }
         if (nowtype == "Buff")
         {
-            type = mons.GetAttackIntroduce();
+            introduce = mons.GetAttackIntroduce();
             iamge.spriteName = "fangshou";
         }
         if (nowtype == "DeBuff")
         {
-            type = mons.GetAttackIntroduce();
+            introduce = mons.GetAttackIntroduce();
             iamge.spriteName = "tiaozhanicon-2";
         }
         // Six hits: label "6X5" for 5 damage each, with a total of 30 in the tooltip.
@@ -55,7 +55,7 @@ public class MonsterIntention : MonoBehaviour
         {
             int now = BattelManager.getInstance().ChangeAttackIntroduce(mons,int.Parse(mons.GetAttackValue()));
             int atk = now*6;
-            type = "敌人将六段攻击，共造成" +atk.ToString()+"点伤害";
+            introduce = "敌人将六段攻击，共造成" +atk.ToString()+"点伤害";
             nub.text = 6+"X"+now.ToString();
             iamge.spriteName = "tiaozhanicon";
         }
@@ -68,10 +68,9 @@ public class MonsterIntention : MonoBehaviour
     /// </summary>
     void OnPress(bool isPressed)
     {
-        bool nowtype = isPressed;
-        if (nowtype)
+        if (isPressed)
         {
-            PanelManager.getInstance().Show_MonsterIntentionPanel(type,head);
+            PanelManager.getInstance().Show_MonsterIntentionPanel(introduce,head);
         }
         else
         {

@@ -82,15 +82,15 @@ public class RandomManager : MonoBehaviour
     /// A seed of 0 means "pick a fresh seed from the clock". The cast keeps only the low 32 bits of
     /// Ticks, which can be negative.
     /// </summary>
-    public void InitSeet(int see = 0)//初始化随机种子
+    public void InitSeet(int seed = 0)//初始化随机种子
     {
-        if (see == 0)
+        if (seed == 0)
         {
             seet = (int)System.DateTime.Now.Ticks;
         }
         else
         {
-            seet = see;
+            seet = seed;
         }
         UnityEngine.Random.InitState(seet);
     }
@@ -135,20 +135,20 @@ public class RandomManager : MonoBehaviour
         {
             // Random.Range with ints excludes max, so this is 1..100 inclusive, matching the
             // percent columns.
-            int num = RandomRange(1, 101);
-            if (num <= Putong_List[randtype - 1])//1-6号道具为普通道具
+            int roll = RandomRange(1, 101);
+            if (roll <= Putong_List[randtype - 1])//1-6号道具为普通道具
             {
                 return RandomRange(1, 7);
             }
-            if (num <= (Putong_List[randtype - 1] + Youxiu_List[randtype - 1]) && num > Putong_List[randtype - 1])//101-105号道具为精良道具
+            if (roll <= (Putong_List[randtype - 1] + Youxiu_List[randtype - 1]) && roll > Putong_List[randtype - 1])//101-105号道具为精良道具
             {
                 return RandomRange(101, 106);
             }
-            if (num <= (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]) && num > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1]))//201-204号道具为史诗道具
+            if (roll <= (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]) && roll > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1]))//201-204号道具为史诗道具
             {
                 return RandomRange(201, 205);
             }
-            if (num > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]))//301-304号道具为传说道具
+            if (roll > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]))//301-304号道具为传说道具
             {
                 return RandomRange(301, 305);
             }
@@ -182,20 +182,20 @@ public class RandomManager : MonoBehaviour
         int buffcode = 0;
         if (type == 0)
         {
-            int num = RandomRange(1, 101);
-            if (num <= Putong_List[randtype - 1])//1-10场景buff为普通场景buff
+            int roll = RandomRange(1, 101);
+            if (roll <= Putong_List[randtype - 1])//1-10场景buff为普通场景buff
             {
                 buffcode= RandomRange(1, 11);
             }
-            else if (num <= (Putong_List[randtype - 1] + Youxiu_List[randtype - 1]) && num > Putong_List[randtype - 1])//100-110场景buff为精良场景buff
+            else if (roll <= (Putong_List[randtype - 1] + Youxiu_List[randtype - 1]) && roll > Putong_List[randtype - 1])//100-110场景buff为精良场景buff
             {
                 buffcode= RandomRange(100, 111);
             }
-            else if (num <= (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]) && num > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1]))//200-210场景buff为史诗场景buff
+            else if (roll <= (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]) && roll > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1]))//200-210场景buff为史诗场景buff
             {
                 buffcode= RandomRange(200, 211);
             }
-            else if (num > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]))//300-307场景buff为传说场景buff
+            else if (roll > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]))//300-307场景buff为传说场景buff
             {
                 buffcode= RandomRange(300, 308);
             }
@@ -218,14 +218,14 @@ public class RandomManager : MonoBehaviour
             buffcode= RandomRange(300, 308);
         }
 
-        // Despite its name, isnew is true when the code is already owned or already on sale, which
-        // triggers a reroll.
-        bool isnew = false;
+        // isrepeat is true when the code is already owned or already on sale, which triggers a
+        // reroll.
+        bool isrepeat = false;
         for (int i = 0; i < HeadPanelManager.getInstance().GetSceneBuffList().Count; i++)
         {
             if(HeadPanelManager.getInstance().GetSceneBuffList()[i].GetData().BuffNumber== buffcode)
             {
-                isnew = true;
+                isrepeat = true;
             }
         }
         // Any exception while reading the shop, such as the shop not being initialised yet, is
@@ -237,7 +237,7 @@ public class RandomManager : MonoBehaviour
             {
                 if (BuffProShop.getInstance().GetBuffProShopALLItemList().bufflist[i].BuffNumber == buffcode)
                 {
-                    isnew = true;
+                    isrepeat = true;
                 }
             }
         }
@@ -246,7 +246,7 @@ public class RandomManager : MonoBehaviour
         }
         // Rerolls recursively until an unused code comes up. After 100 rerolls (every code in the
         // tier taken) the held code is returned.
-        if (isnew && rerolls < 100)
+        if (isrepeat && rerolls < 100)
         {
             return GetScenebuff(type, randtype, rerolls + 1);
         }
@@ -263,20 +263,20 @@ public class RandomManager : MonoBehaviour
         // and the epic tier to GetShishiCards.
         if (type == 0)
         {
-            int num = RandomRange(1, 101);
-            if (num <= Putong_List[randtype - 1])//3-14为普通牌
+            int roll = RandomRange(1, 101);
+            if (roll <= Putong_List[randtype - 1])//3-14为普通牌
             {
                 return RandomRange(3, 15);
             }
-            if (num <= (Putong_List[randtype - 1] + Youxiu_List[randtype - 1]) && num > Putong_List[randtype - 1])//三底怪可能使用的牌
+            if (roll <= (Putong_List[randtype - 1] + Youxiu_List[randtype - 1]) && roll > Putong_List[randtype - 1])//三底怪可能使用的牌
             {
                 return GetSanDiMiJi();
             }
-            if (num <= (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]) && num > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1]))//史诗牌
+            if (roll <= (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]) && roll > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1]))//史诗牌
             {
                 return GetShishiCards();
             }
-            if (num > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]))//301-310属性包
+            if (roll > (Putong_List[randtype - 1] + Youxiu_List[randtype - 1] + Shishi_List[randtype - 1]))//301-310属性包
             {
                 return RandomRange(301, 311);
             }
@@ -306,20 +306,20 @@ public class RandomManager : MonoBehaviour
     /// </summary>
     private int GetShishiCards()
     {
-        int num = RandomRange(201, 210);
-        if (num == 207)
+        int cardcode = RandomRange(201, 210);
+        if (cardcode == 207)
         {
-            num = 103;
+            cardcode = 103;
         }
-        if (num == 208)
+        if (cardcode == 208)
         {
-            num = 113;
+            cardcode = 113;
         }
-        if (num == 209)
+        if (cardcode == 209)
         {
-            num = 123;
+            cardcode = 123;
         }
-        return num;
+        return cardcode;
     }
 
 
@@ -333,18 +333,15 @@ public class RandomManager : MonoBehaviour
 
         if (type == 0)
         {
-            int num = 101 + RandomRange(0, 6);
-            return num;
+            return 101 + RandomRange(0, 6);
         }
         if (type == 1)
         {
-            int num = 111 + RandomRange(0, 6);
-            return num;
+            return 111 + RandomRange(0, 6);
         }
         if (type == 2)
         {
-            int num = 121 + RandomRange(0, 6);
-            return num;
+            return 121 + RandomRange(0, 6);
         }
         return 0;
     }
@@ -402,8 +399,8 @@ public class RandomManager : MonoBehaviour
     /// </summary>
     public bool PercentIsTrue(int value)
     {
-        int num = RandomRange(1,101);
-        if (num <= value)
+        int roll = RandomRange(1,101);
+        if (roll <= value)
         {
             return true;
         }

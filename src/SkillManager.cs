@@ -72,7 +72,7 @@ public class SkillManager : MonoBehaviour {
                 btn1.ChangeMask(0);
             } else {
                 float remain =(float) skill_1_cd - skill_1_round + 1;
-                float total = (float)skill_1_cd;
+                float total = skill_1_cd;
                 btn1.ChangeMask(remain/total);
             }
         } else {
@@ -87,7 +87,7 @@ public class SkillManager : MonoBehaviour {
                 btn2.ChangeMask(0);
             }else {
                 float remain = (float)skill_2_cd - skill_2_round + 1;
-                float total = (float)skill_2_cd;
+                float total = skill_2_cd;
                 btn2.ChangeMask(remain / total);
             }
         } else {
@@ -147,13 +147,13 @@ public class SkillManager : MonoBehaviour {
         MoveManager.getInstance().PanelHinderMove_Show();
 
         showskill = skill;
-        string label = string.Empty;
+        string title = string.Empty;
         string desc = string.Empty;
         string con = string.Empty;
 
 
         if (showskill == 1) {
-            label = "武道通神";
+            title = "武道通神";
             desc = "本回合内直接触发秘笈效果，一场战斗只能触发1次，释放后需要" + skill_1_cd + "次战斗进行冷却";
             if (skill_1_round == 0)
                 isban = false;
@@ -161,7 +161,7 @@ public class SkillManager : MonoBehaviour {
                 isban = true;
         }
         if (showskill == 2) {
-            label = "武魂";
+            title = "武魂";
             desc = "下一张卡牌消耗0费，一场战斗只能触发1次，释放后需要" + skill_2_cd + "次战斗进行冷却";
             if (skill_2_round == 0)
                 isban = false;
@@ -185,7 +185,7 @@ public class SkillManager : MonoBehaviour {
             this.label.color = Color.grey;
         }
 
-        SkillIntroduce.Show(label, desc, con);
+        SkillIntroduce.Show(title, desc, con);
         SkillIntroduce.gameObject.SetActive(true);
     }
 
