@@ -58,7 +58,7 @@ public class CardEventPanel : MonoBehaviour
     /// </summary>
     public void HideCardEventPanel(GameObject button = null)
     {
-        cardeventpanel.gameObject.SetActive(false);
+        cardeventpanel.SetActive(false);
 
         // Destroys children back to front so removing them never shifts an index still to be
         // visited.
@@ -113,7 +113,7 @@ public class CardEventPanel : MonoBehaviour
             item.GetComponent<CardEventItem>().Init(itemlist[i]);
         }
         grid.repositionNow = true;
-        cardeventpanel.gameObject.SetActive(true);
+        cardeventpanel.SetActive(true);
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ public class CardPromptBox : MonoBehaviour {
     }
     public void ChangeXing(BattelCard card) {
         // The position of "*" in Introduce marks where the numeric value gets spliced in.
-        int keyword = card.Introduce.IndexOf("*");
+        int starindex = card.Introduce.IndexOf("*");
         if (card.NowLimit == 1)
         {
             xing.spriteName = "xing";
@@ -40,7 +40,7 @@ public class CardPromptBox : MonoBehaviour {
                 energy.text = (card.Energy - card.UpgradeEnergy).ToString();
             }
 
-            if (keyword > -1) {
+            if (starindex > -1) {
                 string[] newString= card.Introduce.Split('*');
                 // Splices into Introduce, replacing the UpgradeIntroduce text set above. Only the
                 // text around the first "*" is kept; for example "Deal * dmg" with UpgradeValue 8
@@ -51,7 +51,7 @@ public class CardPromptBox : MonoBehaviour {
         else {
             xing.spriteName = "xing-di";
             introduce.text = card.Introduce;
-            if (keyword > -1)
+            if (starindex > -1)
             {
                 string[] newString = card.Introduce.Split('*');
                 introduce.text = newString[0] + card.OrdinaryValue.ToString() + newString[1];

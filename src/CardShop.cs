@@ -27,7 +27,7 @@ public class CardShop : MonoBehaviour
     /// Opens the upgrade picker with the cards from GetAllNoCard at the current upgrade fee;
     /// nothing happens when money is short.
     /// </summary>
-    public void ShengjiBtn(GameObject button154)
+    public void ShengjiBtn(GameObject button)
     {
         if (HeadPanelManager.getInstance().IsHaveMoney_Card(informa.Shengji)) //如果钱足够
         {
@@ -142,7 +142,7 @@ public class CardShop : MonoBehaviour
         }
     }
 
-    public void City_shengwuguan_buyback_Btn(GameObject card = null)  //神武馆购物界面取消按钮
+    public void City_shengwuguan_buyback_Btn(GameObject button = null)  //神武馆购物界面取消按钮
     {
         CardKeyPanel.getInstance().HidePanel();
         introducepanel.SetActive(false);
@@ -152,7 +152,7 @@ public class CardShop : MonoBehaviour
     /// A purchase marks the card sold before adding it to the hand, so a second press cannot buy it
     /// twice.
     /// </summary>
-    public void City_shenwuguan_buy_Btn(GameObject card = null)
+    public void City_shenwuguan_buy_Btn(GameObject button = null)
     {
         if (!information.GetInformation().issold && HeadPanelManager.getInstance().IsCanBuy(int.Parse(information.money.text)))
         {

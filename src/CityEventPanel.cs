@@ -49,7 +49,7 @@ public class CityEventPanel:MonoBehaviour
         YuanShiRandomList.Add(y4);
     }
 
-    List<YuanShi> list;        //天源阁列表
+    List<YuanShi> yuanshilist;        //天源阁列表
     ShopCardALLItem ShopCardALLItem;   //神武馆列表
     List<YuanShiRandom> YuanShiRandomList = new List<YuanShiRandom>();//源石概率
     /// <summary>
@@ -71,12 +71,12 @@ public class CityEventPanel:MonoBehaviour
 
     public List<YuanShi> GetYuanShiList()
     {
-        List<YuanShi> list_1 = new List<YuanShi>();
-        for (int i = 0; i < list.Count; i++)
+        List<YuanShi> copies = new List<YuanShi>();
+        for (int i = 0; i < yuanshilist.Count; i++)
         {
-            list_1.Add(list[i].Clone());
+            copies.Add(yuanshilist[i].Clone());
         }
-        return list_1;
+        return copies;
     }
 
     #endregion
@@ -110,18 +110,18 @@ public class CityEventPanel:MonoBehaviour
     /// </summary>
     public void InitTianYuanGuan()
     {
-        if (list != null)
+        if (yuanshilist != null)
         {
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < yuanshilist.Count; i++)
             {
-                list[i] = null;
+                yuanshilist[i] = null;
             }
-            list = null;
-            list = new List<YuanShi>();
+            yuanshilist = null;
+            yuanshilist = new List<YuanShi>();
         }
         else
         {
-            list = new List<YuanShi>();
+            yuanshilist = new List<YuanShi>();
         }
 
         int putong = RandomManager.getInstance().RandomRange(4, 6);
@@ -131,9 +131,9 @@ public class CityEventPanel:MonoBehaviour
 
         for (int i = 0; i < putong; i++)
         {
-            YuanShi y1 = GlobalDic.getInstance().YuanShiDicByName("普通时空石");
-            GetYuanShiRandom(y1, "putong");
-            list.Add(y1);
+            YuanShi yuanshi = GlobalDic.getInstance().YuanShiDicByName("普通时空石");
+            GetYuanShiRandom(yuanshi, "putong");
+            yuanshilist.Add(yuanshi);
 
             // Waits a millisecond between rolls so any time-seeded randomness moves on.
             System.Threading.Thread.Sleep(1);
@@ -141,25 +141,25 @@ public class CityEventPanel:MonoBehaviour
 
         for (int i = 0; i < wucai; i++)
         {
-            YuanShi y1 = GlobalDic.getInstance().YuanShiDicByName("五彩时空石");
-            GetYuanShiRandom(y1, "wucai");
-            list.Add(y1);
+            YuanShi yuanshi = GlobalDic.getInstance().YuanShiDicByName("五彩时空石");
+            GetYuanShiRandom(yuanshi, "wucai");
+            yuanshilist.Add(yuanshi);
 
             System.Threading.Thread.Sleep(1);
         }
         for (int i = 0; i < zhenguan; i++)
         {
-            YuanShi y1 = GlobalDic.getInstance().YuanShiDicByName("镇馆时空石");
-            GetYuanShiRandom(y1, "zhenguan");
-            list.Add(y1);
+            YuanShi yuanshi = GlobalDic.getInstance().YuanShiDicByName("镇馆时空石");
+            GetYuanShiRandom(yuanshi, "zhenguan");
+            yuanshilist.Add(yuanshi);
 
             System.Threading.Thread.Sleep(1);
         }
         for (int i = 0; i < bumie; i++)
         {
-            YuanShi y1 = GlobalDic.getInstance().YuanShiDicByName("不灭时空石");
-            GetYuanShiRandom(y1, "bumie");
-            list.Add(y1);
+            YuanShi yuanshi = GlobalDic.getInstance().YuanShiDicByName("不灭时空石");
+            GetYuanShiRandom(yuanshi, "bumie");
+            yuanshilist.Add(yuanshi);
 
             System.Threading.Thread.Sleep(1);
         }
@@ -167,9 +167,9 @@ public class CityEventPanel:MonoBehaviour
         //判断有无buff，增加价格
         if (ChooseHeroPanel.GetInstance().IsActive(1))
         {
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < yuanshilist.Count; i++)
             {
-                list[i].Money = ToolClass.getInstance().GetInt(list[i].Money * 1.25f);
+                yuanshilist[i].Money = ToolClass.getInstance().GetInt(yuanshilist[i].Money * 1.25f);
             }
         }
     }
@@ -271,7 +271,7 @@ public class CityEventPanel:MonoBehaviour
     //点击天源阁
     public void tianyuangeBtn(GameObject button)
     {
-        YuanShiPanelManager.getInstance().ShowYuanShiPanel(list,"欢迎来到天源阁");
+        YuanShiPanelManager.getInstance().ShowYuanShiPanel(yuanshilist,"欢迎来到天源阁");
     }
     //点击神武馆
     public void shenwuguanBtn(GameObject button)
@@ -302,7 +302,7 @@ public class CityEventPanel:MonoBehaviour
     public void InitSaveCityEventPanel(SaveType save)
     {
         ToMain();
-        list = save.YuanShiLis;
+        yuanshilist = save.YuanShiLis;
         ShopCardALLItem = save.ShopCardALLItem;
         BuffProShop.getInstance().SaveInitInformation(save);
     }
@@ -315,16 +315,16 @@ public class CityEventPanel:MonoBehaviour
     #region 源石生成概率
 
     //天元阁源石开出概率
-    void InitProp(YuanShiRandom rande, YuanShi item)
+    void InitProp(YuanShiRandom odds, YuanShi item)
     {
         int rand = RandomManager.getInstance().RandomRange(1, 101);
-        if (rand <= rande.putong)
+        if (rand <= odds.putong)
             InitProp_1(item, 1);
-        if (rand <= (rande.putong + rande.youxiu) && rand > rande.putong)
+        if (rand <= (odds.putong + odds.youxiu) && rand > odds.putong)
             InitProp_1(item, 2);
-        if (rand <= (rande.putong + rande.youxiu + rande.shishi) && rand > (rande.putong + rande.youxiu))
+        if (rand <= (odds.putong + odds.youxiu + odds.shishi) && rand > (odds.putong + odds.youxiu))
             InitProp_1(item, 3);
-        if (rand > (rande.putong + rande.youxiu + rande.shishi))
+        if (rand > (odds.putong + odds.youxiu + odds.shishi))
             InitProp_1(item, 4);
 
     }

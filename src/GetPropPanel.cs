@@ -89,7 +89,7 @@ public class GetPropPanel : MonoBehaviour
     /// Clears all three caches before filling one, so YesBtn grants only the goods just shown.
     /// Lookup failures are logged and leave the panel with old visuals.
     /// </summary>
-    public void ShowPanel(YuanShi code, GetPropPanelEvent tickEvent = null)
+    public void ShowPanel(YuanShi yuanshi, GetPropPanelEvent tickEvent = null)
     {
         //初始化
         this.tickEvent = tickEvent;
@@ -98,11 +98,11 @@ public class GetPropPanel : MonoBehaviour
         information_BattelCard = null;
         energy_go.SetActive(false);
 
-        if (code.GoodsType == "卡牌")
+        if (yuanshi.GoodsType == "卡牌")
         {
             try
             {
-                BattelCard b = GlobalDic.getInstance().GetBattelCardByCode(code.Goods);
+                BattelCard b = GlobalDic.getInstance().GetBattelCardByCode(yuanshi.Goods);
                 if (b != null)
                 {
                     information_BattelCard = b;
@@ -113,8 +113,8 @@ public class GetPropPanel : MonoBehaviour
                     int index = b.Introduce.IndexOf("*");
                     if (index > -1)
                     {
-                        string[] nn = b.Introduce.Split('*');
-                        introduce.text = nn[0] + b.OrdinaryValue + nn[1];
+                        string[] gettext = b.Introduce.Split('*');
+                        introduce.text = gettext[0] + b.OrdinaryValue + gettext[1];
                     }
                     else
                     {
@@ -136,15 +136,15 @@ public class GetPropPanel : MonoBehaviour
             }
             catch (System.Exception)
             {
-                Debug.Log("购买源石开出卡牌，添加失败，编号为：" + code.Goods);
+                Debug.Log("购买源石开出卡牌，添加失败，编号为：" + yuanshi.Goods);
             }
         }
 
-        if (code.GoodsType == "宝物")
+        if (yuanshi.GoodsType == "宝物")
         {
             try
             {
-                SceneBuff s = GlobalDic.getInstance().GetSceneBuffDicByCode(code.Goods);
+                SceneBuff s = GlobalDic.getInstance().GetSceneBuffDicByCode(yuanshi.Goods);
                 if (s != null)
                 {
                     information_SceneBuff = s;
@@ -158,16 +158,16 @@ public class GetPropPanel : MonoBehaviour
             }
             catch (System.Exception)
             {
-                Debug.Log("购买源石开出宝物，添加失败，编号为：" + code.Goods);
+                Debug.Log("购买源石开出宝物，添加失败，编号为：" + yuanshi.Goods);
             }
 
         }
 
-        if (code.GoodsType == "道具")
+        if (yuanshi.GoodsType == "道具")
         {
             try
             {
-                PropItemData p = GlobalDic.getInstance().PropItemDataDicByCode(code.Goods);
+                PropItemData p = GlobalDic.getInstance().PropItemDataDicByCode(yuanshi.Goods);
                 if (p != null)
                 {
                     information_PropItemData = p;
@@ -181,7 +181,7 @@ public class GetPropPanel : MonoBehaviour
             }
             catch (System.Exception)
             {
-                Debug.Log("购买源石开出道具，添加失败，编号为：" + code.Goods);
+                Debug.Log("购买源石开出道具，添加失败，编号为：" + yuanshi.Goods);
             }
         }
 

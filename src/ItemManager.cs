@@ -63,8 +63,8 @@ public class ItemManager : MonoBehaviour {
 		{
 			for(int j=0;j<maxy;j++)
 			{
-				Item tran=MoveManager.getInstance().GetObjs(i,j);
-				if(tran.GetInformation().ItemType==ItemType.BOSS)
+				Item tile=MoveManager.getInstance().GetObjs(i,j);
+				if(tile.GetInformation().ItemType==ItemType.BOSS)
 				{
 					NotFind=false;
 				}
@@ -145,8 +145,8 @@ public class ItemManager : MonoBehaviour {
 
 	void InitTrap()
 	{
-		int MonsterNumber =7;
-		SetTypePosition(ItemType.Trap,MonsterNumber);
+		int TrapNumber =7;
+		SetTypePosition(ItemType.Trap,TrapNumber);
 	}
 
 	
@@ -172,27 +172,27 @@ public class ItemManager : MonoBehaviour {
 			{
 				NotFind =false;
 			}
-			Item go = MoveManager.getInstance().GetObjs(SaveType.ItemInformationList[i].x,SaveType.ItemInformationList[i].y);
+			Item tile = MoveManager.getInstance().GetObjs(SaveType.ItemInformationList[i].x,SaveType.ItemInformationList[i].y);
 			// Passing false keeps SetType from rolling a new monster, so the saved BattelModelID
 			// survives.
-			SetType(go,SaveType.ItemInformationList[i].ItemType,false);
+			SetType(tile,SaveType.ItemInformationList[i].ItemType,false);
 			if(SaveType.ItemInformationList[i].BattelModelID!=0)
 			{
 				if(SaveType.ItemInformationList[i].ItemType==ItemType.Monster|| SaveType.ItemInformationList[i].ItemType==ItemType.Elite|| SaveType.ItemInformationList[i].ItemType==ItemType.BOSS)
 				{
 					MonsterInformation MonsterIn = GlobalDic.getInstance().MonsterInformationByCode(SaveType.ItemInformationList[i].BattelModelID);
-					InitItemModel(go,MonsterIn.ID,MonsterIn.MonsterCode,SaveType.ItemInformationList[i].ItemType);
+					InitItemModel(tile,MonsterIn.ID,MonsterIn.MonsterCode,SaveType.ItemInformationList[i].ItemType);
 				}
 				else
 				{
-					go.ChangeType(SaveType.ItemInformationList[i].ItemType);
+					tile.ChangeType(SaveType.ItemInformationList[i].ItemType);
 				}
 			}
 			else
 			{
-				go.ChangeType(SaveType.ItemInformationList[i].ItemType);
+				tile.ChangeType(SaveType.ItemInformationList[i].ItemType);
 			}
-			InitJiYuanHezi(go);
+			InitJiYuanHezi(tile);
 		}
 		SceenChangeManager.getInstance().GroundTipsShow();
 		// If the save holds no boss, the floor was already cleared, so the cross-floor button is
@@ -208,17 +208,17 @@ public class ItemManager : MonoBehaviour {
 	/// Sets the tile type and monster id, then spawns its model; bosses all share one effect
 	/// prefab, others load by monster code.
 	/// </summary>
-	public void InitItemModel(Item obj, int model, string showmodel, ItemType type)
+	public void InitItemModel(Item tile, int model, string showmodel, ItemType type)
 	{
-		obj.ChangeType(type); 
-		obj.Informtion.BattelModelID=model;
+		tile.ChangeType(type); 
+		tile.Informtion.BattelModelID=model;
 		if(type==ItemType.BOSS)
 		{
-			obj.SetModel(InitModel("Prefabs/HeroModel/texiao3",obj,false));
+			tile.SetModel(InitModel("Prefabs/HeroModel/texiao3",tile,false));
 		}
 		else
 		{
-			obj.SetModel(InitModel("Prefabs/MonsterModel/"+showmodel,obj));
+			tile.SetModel(InitModel("Prefabs/MonsterModel/"+showmodel,tile));
 		}
 	}
 
@@ -226,15 +226,15 @@ public class ItemManager : MonoBehaviour {
 	/// Chest tiles get an open-chest model; the town tile gets a flag scaled to the 1.4 tile
 	/// spacing.
 	/// </summary>
-	public void InitJiYuanHezi(Item obj)
+	public void InitJiYuanHezi(Item tile)
 	{
-		if(obj.Informtion.ItemType==ItemType.Trap)
+		if(tile.Informtion.ItemType==ItemType.Trap)
 		{
-			obj.SetModel(InitModel("Prefabs/HeroModel/ChestOpen",obj,false));
+			tile.SetModel(InitModel("Prefabs/HeroModel/ChestOpen",tile,false));
 		}
-		if(obj.Informtion.ItemType==ItemType.Building)
+		if(tile.Informtion.ItemType==ItemType.Building)
 		{
-			obj.SetModel(InitModel("Prefabs/HeroModel/Flag",obj,false,1.4f));
+			tile.SetModel(InitModel("Prefabs/HeroModel/Flag",tile,false,1.4f));
 		}
 	}
 
@@ -284,15 +284,15 @@ public class ItemManager : MonoBehaviour {
 		{
 			for(int j=0;j<max_y;j++)
 			{
-				Item go = MoveManager.getInstance().GetObjs(i,j);
+				Item tile = MoveManager.getInstance().GetObjs(i,j);
 				if(j==0 || j==Map_y-1 || i==0 ||i==Map_x-1 ) 
 				{
-					SetType(go.transform.GetComponent<Item>(),ItemType.Wall);
+					SetType(tile.transform.GetComponent<Item>(),ItemType.Wall);
 				}
 				else
 				{
-					go.ClearMonster();
-					SetType(go.transform.GetComponent<Item>(),ItemType.Route);
+					tile.ClearMonster();
+					SetType(tile.transform.GetComponent<Item>(),ItemType.Route);
 				}
 			}
 		}
@@ -314,13 +314,13 @@ public class ItemManager : MonoBehaviour {
 		{
 			for(int j=0;j<max_y;j++)
 			{
-				Item go = MoveManager.getInstance().GetObjs(i,j);
-				if(go.Informtion.ItemType==ItemType.Monster || go.Informtion.ItemType==ItemType.Elite || go.Informtion.ItemType==ItemType.BOSS)
+				Item tile = MoveManager.getInstance().GetObjs(i,j);
+				if(tile.Informtion.ItemType==ItemType.Monster || tile.Informtion.ItemType==ItemType.Elite || tile.Informtion.ItemType==ItemType.BOSS)
 				{
-					MonsterInformation MonsterIn = GlobalDic.getInstance().MonsterInformationByCode(go.Informtion.BattelModelID);
-					InitItemModel(go,MonsterIn.ID,MonsterIn.MonsterCode,go.Informtion.ItemType);
+					MonsterInformation MonsterIn = GlobalDic.getInstance().MonsterInformationByCode(tile.Informtion.BattelModelID);
+					InitItemModel(tile,MonsterIn.ID,MonsterIn.MonsterCode,tile.Informtion.ItemType);
 				}
-				InitJiYuanHezi(go);
+				InitJiYuanHezi(tile);
 			}
 		}
 
@@ -337,8 +337,8 @@ public class ItemManager : MonoBehaviour {
 	{
 		try
 		{
-			GameObject HeroModel=(GameObject)Resources.Load(modename,typeof(GameObject));
-			GameObject model =Instantiate(HeroModel);
+			GameObject prefab=(GameObject)Resources.Load(modename,typeof(GameObject));
+			GameObject model =Instantiate(prefab);
 			model.transform.parent=parent.transform;
 			model.transform.position =moveitem.transform.position;
 			model.transform.rotation = moveitem.transform.rotation;
@@ -392,11 +392,11 @@ public class ItemManager : MonoBehaviour {
 	/// <summary>
 	/// Waits 0.1 s before hiding the tile's content and turning it back into route.
 	/// </summary>
-	public IEnumerator ItemGoToRount(Item obj)
+	public IEnumerator ItemGoToRount(Item tile)
 	{
 		yield return new WaitForSeconds(0.1f);
-		obj.Hide();
-		SetType(obj,ItemType.Route);
+		tile.Hide();
+		SetType(tile,ItemType.Route);
 	}
 
 
@@ -404,58 +404,58 @@ public class ItemManager : MonoBehaviour {
 	/// Paints the tile and sets its type. For monster, elite and boss tiles, a fresh monster is
 	/// rolled at tier 1, 2 or 3 unless initmonster is false.
 	/// </summary>
-	void SetType(Item obj, ItemType type,bool initmonster=true)
+	void SetType(Item tile, ItemType type,bool initmonster=true)
 	{
 		if(type==ItemType.Wall)
 		{
-			obj.GetComponent<Renderer>().material =bai;
-			obj.ChangeType(ItemType.Wall);
+			tile.GetComponent<Renderer>().material =bai;
+			tile.ChangeType(ItemType.Wall);
 		}
 		if(type ==ItemType.Route)
 		{
-			obj.GetComponent<Renderer>().material = lv;
-			obj.GetComponent<Renderer>().material.color= Color.green;
-			obj.ChangeType(ItemType.Route);
+			tile.GetComponent<Renderer>().material = lv;
+			tile.GetComponent<Renderer>().material.color= Color.green;
+			tile.ChangeType(ItemType.Route);
 		}
 		if(type==ItemType.Building)
 		{
-			obj.GetComponent<Renderer>().material = qianlan;
-			obj.GetComponent<Renderer>().material.color =Color.cyan;
-			obj.ChangeType(ItemType.Building);
+			tile.GetComponent<Renderer>().material = qianlan;
+			tile.GetComponent<Renderer>().material.color =Color.cyan;
+			tile.ChangeType(ItemType.Building);
 		}
 		if(type==ItemType.Trap)
 		{
-			obj.GetComponent<Renderer>().material =huang;
-			obj.ChangeType(ItemType.Trap);
+			tile.GetComponent<Renderer>().material =huang;
+			tile.ChangeType(ItemType.Trap);
 		}
 		if(type==ItemType.Monster)
 		{
-			obj.GetComponent<Renderer>().material = fen;
-			obj.ChangeType(type);
+			tile.GetComponent<Renderer>().material = fen;
+			tile.ChangeType(type);
 			if(initmonster)
 			{
 				MonsterInformation MonsterIn = RandomManager.getInstance().GetMonsterIn(1);
-				obj.Informtion.BattelModelID=MonsterIn.ID;
+				tile.Informtion.BattelModelID=MonsterIn.ID;
 			}
 		}
 		if(type==ItemType.Elite)
 		{
-			obj.GetComponent<Renderer>().material =hong;
-			obj.ChangeType(type);
+			tile.GetComponent<Renderer>().material =hong;
+			tile.ChangeType(type);
 			if(initmonster)
 			{
 				MonsterInformation MonsterIn = RandomManager.getInstance().GetMonsterIn(2);
-				obj.Informtion.BattelModelID=MonsterIn.ID;
+				tile.Informtion.BattelModelID=MonsterIn.ID;
 			}
 		}
 		if(type==ItemType.BOSS)
 		{
-			obj.GetComponent<Renderer>().material = shenlan;
-			obj.ChangeType(type);
+			tile.GetComponent<Renderer>().material = shenlan;
+			tile.ChangeType(type);
 			if(initmonster)
 			{
 				MonsterInformation MonsterIn = RandomManager.getInstance().GetMonsterIn(3);
-				obj.Informtion.BattelModelID=MonsterIn.ID;
+				tile.Informtion.BattelModelID=MonsterIn.ID;
 			}
 		}
 	}
@@ -464,26 +464,26 @@ public class ItemManager : MonoBehaviour {
 	/// Rewards by enemy type: money of tier 1 to 3 and one set of three cards; elites and bosses
 	/// also get one set of three scene buffs. Any other type returns empty lists and zero money.
 	/// </summary>
-	public RewardCardList SetRewardCardList(ItemType isMonster)
+	public RewardCardList SetRewardCardList(ItemType enemytype)
 	{
 		RewardCardList NewRewardCardList= new RewardCardList();
 		int MaxRound=0;
 		int MaxSceneBuff=0;
 		int baolv=0;
-		if(isMonster==ItemType.Monster)
+		if(enemytype==ItemType.Monster)
 		{
 			baolv=1;
 			MaxRound=1;
 			NewRewardCardList.RewardMoney=RandomManager.getInstance().GetMoney(1);
 		}
-		if(isMonster==ItemType.Elite)
+		if(enemytype==ItemType.Elite)
 		{
 			baolv =2;
 			MaxRound=1;
 			MaxSceneBuff=1;
 			NewRewardCardList.RewardMoney=RandomManager.getInstance().GetMoney(2);
 		}
-		if(isMonster==ItemType.BOSS)
+		if(enemytype==ItemType.BOSS)
 		{
 			baolv =3;
 			MaxRound=1;
@@ -567,8 +567,7 @@ public class ItemManager : MonoBehaviour {
 		}
 		if(HaveIt)
 		{
-			back=DiGui_Scenebuff(SceneBuffList,baolvtype);
-			return back;
+			return DiGui_Scenebuff(SceneBuffList,baolvtype);
 		}
 		else
 		{

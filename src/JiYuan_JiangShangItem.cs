@@ -49,7 +49,7 @@ public class JiYuan_JiangShangItem : MonoBehaviour
             isneedmoney = false;
             btnlabel.text = "获取";
             money.gameObject.SetActive(false);
-            moneyimage.gameObject.SetActive(false);
+            moneyimage.SetActive(false);
 
         }
         else
@@ -58,7 +58,7 @@ public class JiYuan_JiangShangItem : MonoBehaviour
             isneedmoney = true;
             btnlabel.text = "购买";
             money.gameObject.SetActive(true);
-            moneyimage.gameObject.SetActive(true);
+            moneyimage.SetActive(true);
             money.text = mon.ToString();
 
         }

@@ -18,7 +18,7 @@ public class SceenChangeManager : MonoBehaviour
     public GameObject MenuPanel;
     public GameObject GroundTips;
     private bool ismain = true;
-    private ItemType infromation;
+    private ItemType rewardtype;
     private CallBack callBack;
     private GameObject ZhangZhan;
     /// <summary>
@@ -127,10 +127,10 @@ public class SceenChangeManager : MonoBehaviour
 
     public ItemType GetRewardList()
     {
-        return infromation;
+        return rewardtype;
     }
     /// <summary>
-    /// Runs only from the map. infromation holds the reward type that GetRewardList later returns.
+    /// Runs only from the map. rewardtype holds the reward type that GetRewardList later returns.
     /// </summary>
     public  IEnumerator ChangeScene_ToBattle(ItemInformation infr)
     {
@@ -138,7 +138,7 @@ public class SceenChangeManager : MonoBehaviour
         {
             // 当前在主界面
             MoveManager.getInstance().BanMove();
-            infromation = infr.ItemType;
+            rewardtype = infr.ItemType;
             //初始化战斗
             BattelManager.getInstance().InitMonsterPosition(infr.BattelModelID);
             //开始战斗
@@ -306,7 +306,7 @@ public class SceenChangeManager : MonoBehaviour
         GameObject Preb;
         // Resources.Load returns null for an unknown model path, and Instantiate then throws.
         Preb = (GameObject)Resources.Load(MainSceneManager.getInstance().GetHeroModel(), typeof(GameObject));
-        GameObject Temp = GameObject.Instantiate(Preb) as GameObject;
+        GameObject Temp = GameObject.Instantiate(Preb);
         Temp.name = "zhujue";
         // A fresh hero instance replaces the one BattelManager held before.
         BattelManager.getInstance().SetHero(Temp.transform.gameObject.GetComponent<Hero>());

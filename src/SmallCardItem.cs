@@ -20,21 +20,21 @@ public class SmallCardItem : MonoBehaviour
     public UISprite introduceBg;
     public TweenScale scale;
     public UISprite kuang;
-    private BattelCard car;
+    private BattelCard information;
     public string[] Head;
     public string[] Text;
 
     public BattelCard GetInformation()
     {
-        return car;
+        return information;
     }
     /// <summary>
     /// Order matters: ChangeXing may overwrite the energy label set above, and ShowTiShi reads the
-    /// card stored in car.
+    /// card stored in information.
     /// </summary>
     public void Init(BattelCard card)
     {
-        car = card;
+        information = card;
 
         name.text = card.CardName;
         skillimage.spriteName = card.ImageStr;
@@ -147,9 +147,9 @@ public class SmallCardItem : MonoBehaviour
     /// </summary>
     public void ShowTiShi()  //关键字弹出初始化
     {
-        string[] keys = car.Keyword.Split(',');
+        string[] keys = information.Keyword.Split(',');
         List<string> head = new List<string>();
-        List<string> introduce = new List<string>();
+        List<string> introducelist = new List<string>();
         for (int i = 0; i < keys.Length; i++)
         {
             if (keys[i] != string.Empty)
@@ -160,11 +160,11 @@ public class SmallCardItem : MonoBehaviour
                     head.Add(keys[i]);
                     if (nowbuff.NowLevel == 0)
                     {
-                        introduce.Add(nowbuff.Introduce);
+                        introducelist.Add(nowbuff.Introduce);
                     }
                     else
                     {
-                        introduce.Add(nowbuff.UpgradeIntroduce);
+                        introducelist.Add(nowbuff.UpgradeIntroduce);
                     }
                 }
 
@@ -172,14 +172,14 @@ public class SmallCardItem : MonoBehaviour
                 if (nowKey != null)
                 {
                     head.Add(keys[i]);
-                    introduce.Add(nowKey.Introduce);
+                    introducelist.Add(nowKey.Introduce);
                 }
             }
         }
         if (head.Count > 0)
         {
             Head = head.ToArray();
-            Text = introduce.ToArray();
+            Text = introducelist.ToArray();
         }
     }
 

@@ -20,8 +20,8 @@ public class XinShouPanel : MonoBehaviour {
     private bool inxinshou;
     public GameObject shenmiren2btn;
     private bool ishave_shenmiren2;
-    private int type;
-    private int value;
+    private int nandu;
+    private int shenmiren_count;
     private bool ishave_shenmiren;
     private bool ispassboss;
     private bool ishave_jisi;
@@ -73,7 +73,7 @@ public class XinShouPanel : MonoBehaviour {
 	// Use this for initialization
     public void ShowFirstXinShouPanel(int ChooseHero, int Difficulty)
     {
-        value = 0;
+        shenmiren_count = 0;
         CityEventPanel.getInstance().ToMain();
         ishave_jisi = false;//是否已经有了祭司的道具
         ishave_shenmiren2 = false;//是否领取了神秘人给卡牌
@@ -175,13 +175,13 @@ public class XinShouPanel : MonoBehaviour {
             shenmiren2btn.SetActive(false);
             ishave_shenmiren2 = true;
             modeltalk.text = "你我缘分已尽";
-            if (type == 0)
+            if (nandu == 0)
             {
                 SceneBuff temp = GlobalDic.getInstance().GetSceneBuffDicByCode(300);
                 HeadPanelManager.getInstance().AddSceneBuff(temp);
                 
             }
-            else if (type == 1)
+            else if (nandu == 1)
             {
                 BattelCard temp = GlobalDic.getInstance().GetBattelCardByCode(301);
                 CardManager.getInstance().AddShouPai(temp.CardID, 1, 0);
@@ -216,17 +216,17 @@ public class XinShouPanel : MonoBehaviour {
 
     public void XinShou_shenmiren_2_Btn(GameObject button)
     {
-        // Difficulty is stored in type here, so the Yes handler hands out the gift that matches
+        // Difficulty is stored in nandu here, so the Yes handler hands out the gift that matches
         // the offer shown.
-        type = MainSceneManager.getInstance().GetNandu();
+        nandu = MainSceneManager.getInstance().GetNandu();
         if (ishave_shenmiren2 == false)
         {
             shenmiren2btn.SetActive(true);
-            if (type == 0)
+            if (nandu == 0)
             {
                 StartCoroutine(ShowTalk("老乞丐", 0.1f, "哇，不得了啊不得了，你有道灵光从天灵盖喷出来，本尊愿收你为弟子，打通你任督二脉，激活你无上体质，你可同意？"));
             }
-            else if (type == 1)
+            else if (nandu == 1)
             {
                 StartCoroutine(ShowTalk("老乞丐", 0.1f, "本尊看你骨骼惊奇，是万中无一的武学奇才，就赐你一无上秘笈，你可同意？"));
             }
@@ -256,8 +256,8 @@ public class XinShouPanel : MonoBehaviour {
     /// </summary>
     public void XinShou_shenmirenBtn(GameObject button)
     {
-        value++;
-        if (value >= 3)
+        shenmiren_count++;
+        if (shenmiren_count >= 3)
         {
            
             StartCoroutine(ShowTalk("神秘人", 0.1f, introduce3));
@@ -271,11 +271,11 @@ public class XinShouPanel : MonoBehaviour {
         else
         {
             string temp = string.Empty;
-            if (value == 1)
+            if (shenmiren_count == 1)
             {
                 temp = introduce1;
             }
-            if (value == 2)
+            if (shenmiren_count == 2)
             {
                 temp = introduce2;
             }

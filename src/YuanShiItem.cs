@@ -21,7 +21,7 @@ public class YuanShiItem : MonoBehaviour
 
     public GameObject bugbtn;
 
-    bool iscanbug = false;
+    bool iscanbuy = false;
 
 
 
@@ -29,9 +29,9 @@ public class YuanShiItem : MonoBehaviour
     {
         // The price is read back from the label, so it must hold a plain integer; sold-out items
         // leave it unset.
-        if (iscanbug && HeadPanelManager.getInstance().IsCanBuy(int.Parse(money.text)))
+        if (iscanbuy && HeadPanelManager.getInstance().IsCanBuy(int.Parse(money.text)))
         {
-            iscanbug = false;
+            iscanbuy = false;
             // Marks the shared item data sold so reopening the shop shows it as sold.
             information.IsSellOut = true;
 
@@ -80,13 +80,13 @@ public class YuanShiItem : MonoBehaviour
 
         if (information.IsSellOut)
         {
-            iscanbug = false;
+            iscanbuy = false;
             bugbtn.SetActive(false);
             yishou.SetActive(true);
 
         }
         else {
-            iscanbug = true;
+            iscanbuy = true;
 
             // The discount is 70% of the price, e.g. 100 becomes 70 after GetInt.
             if (CityEventPanel.getInstance().IsDiscount())
@@ -136,12 +136,12 @@ public class YuanShiItem : MonoBehaviour
 
         if (item.GoodsType == "卡牌")
         {
-            BattelCard buff = GlobalDic.getInstance().GetBattelCardByCode(item.Goods);
+            BattelCard card = GlobalDic.getInstance().GetBattelCardByCode(item.Goods);
 
-            str = GetGrade(buff.Pinzhi) + "卡牌";
+            str = GetGrade(card.Pinzhi) + "卡牌";
             if (havename)
             {
-                str += buff.CardName;
+                str += card.CardName;
             }
 
         }
@@ -149,12 +149,12 @@ public class YuanShiItem : MonoBehaviour
 
         if (item.GoodsType == "道具")
         {
-            PropItemData buff = GlobalDic.getInstance().PropItemDataDicByCode(item.Goods);
+            PropItemData prop = GlobalDic.getInstance().PropItemDataDicByCode(item.Goods);
 
-            str = GetGrade(buff.Quality) + "道具";
+            str = GetGrade(prop.Quality) + "道具";
             if (havename)
             {
-                str += buff.Name;
+                str += prop.Name;
             }
 
         }

@@ -22,7 +22,7 @@ public class YuanShiPanelManager : MonoBehaviour
     void Awake()
     {
         instance = this;
-        yuanshiitem = (GameObject)Resources.Load("Prefabs/UI/YuanShi", typeof(GameObject)); ;
+        yuanshiitem = (GameObject)Resources.Load("Prefabs/UI/YuanShi", typeof(GameObject));
     }
 
     public void ShowYuanShiPanel(List<YuanShi> list,string str)
@@ -48,7 +48,7 @@ public class YuanShiPanelManager : MonoBehaviour
 
         for (int i = 0; i < list.Count; i++)
         {
-            GameObject item = (GameObject)GameObject.Instantiate(yuanshiitem);
+            GameObject item = GameObject.Instantiate(yuanshiitem);
             item.transform.parent = grid.transform;
             item.transform.localScale = new Vector3(1, 1, 1);
             item.GetComponent<YuanShiItem>().Init(list[i]);
