@@ -143,9 +143,9 @@ public class CreatMonster : MonoBehaviour
         if (!isclick)
             return;
         // The popup is moved forward on z so it draws in front of the editor.
-        UIPopupChangeNamePanel panel1 = PopPanelManager.GetInstance().showPopupWindow<UIPopupChangeNamePanel>();
-        panel1.transform.localPosition = new Vector3( 0f, 0f, -1500f);
-        panel1.InitPanel(6, delegate (string str) {
+        UIPopupChangeNamePanel panel = PopPanelManager.GetInstance().showPopupWindow<UIPopupChangeNamePanel>();
+        panel.transform.localPosition = new Vector3( 0f, 0f, -1500f);
+        panel.InitPanel(6, delegate (string str) {
             MonsterItem.monstername = str;
             monstername.text = MonsterItem.monstername;
         });
@@ -333,9 +333,9 @@ public class CreatMonster : MonoBehaviour
         }
     }
     //显示具体数值面板
-    public void ShowValuePanel(int index, CreatItem item)
+    public void ShowValuePanel(int changetype, CreatItem item)
     {
-        ChangeType = index;
+        ChangeType = changetype;
         ChooseItem = item;
         introduce.text = item.introduce.text;
         typelebel.text = item.namelabel.text;
@@ -422,17 +422,17 @@ public class CreatMonster : MonoBehaviour
         {
             // The stored value is "code,count*" pairs, for example "A,1*B,-2*" gives the list A,
             // 1, B, -2; pieces with no comma, such as a bare number, add nothing to the list.
-            string[] a = AttackValue.Split('*');
-            for(int i=0;i < a.Length;i++)
+            string[] pairs = AttackValue.Split('*');
+            for(int i=0;i < pairs.Length;i++)
             {
-                if (a[i].Contains(","))
+                if (pairs[i].Contains(","))
                 {
-                    string[] b = a[i].Split(',');
-                    for (int j = 0; j < b.Length; j++)
+                    string[] parts = pairs[i].Split(',');
+                    for (int j = 0; j < parts.Length; j++)
                     {
-                        if (b[j] != string.Empty)
+                        if (parts[j] != string.Empty)
                         {
-                            AttackValueList.Add(b[j]);
+                            AttackValueList.Add(parts[j]);
                         }
                     }
                 }
@@ -459,7 +459,7 @@ public class CreatMonster : MonoBehaviour
         // oldvalue must be a number string; an empty value from an action with no numeric part
         // would make int.Parse throw.
         int value = int.Parse(oldvalue); //原值
-        int addvelue2 = addvalue + value; //现值
+        int newvalue = addvalue + value; //现值
         int maxvalue = 0; //最大值
         // "LianXuAttack" is capped at maxKvalue (25) and all other types at maxPvalue (150); for
         // example 140 + 20 gives 150 under the second cap.
@@ -472,11 +472,11 @@ public class CreatMonster : MonoBehaviour
             maxvalue = maxPvalue;
         }
         // Only the upper cap is applied, so a negative addvalue can push the value below zero.
-        if(addvelue2 > maxvalue)
+        if(newvalue > maxvalue)
         {
-            addvelue2 = maxvalue;
+            newvalue = maxvalue;
         }
-        return addvelue2.ToString();
+        return newvalue.ToString();
         
     }
     #endregion
@@ -494,10 +494,10 @@ public class CreatMonster : MonoBehaviour
         //更改生命值
         if (code == string.Empty && ChangeType == 0 && introduce != string.Empty)
         {
-            int i = int.Parse(introduce);
+            int addhp = int.Parse(introduce);
             // The entered number is added to the current health and then capped at maxhp, so 950 +
             // 100 is stored as 1000; the result is never floored at zero.
-            MonsterItem.MaxHP += i;
+            MonsterItem.MaxHP += addhp;
             MonsterItem.MaxHP = GetMaxValue(MonsterItem.MaxHP, maxhp);
         }
 
@@ -562,10 +562,10 @@ public class CreatMonster : MonoBehaviour
         //设置执行顺序
         if (code == "round" && ChangeType == 6)
         {
-            int i = int.Parse(introduce);
+            int actionnub = int.Parse(introduce);
             // An action number can be added to the order only when that action slot has a name;
             // numbers outside 1 to 4 always fail.
-            if (CheckRound(i))
+            if (CheckRound(actionnub))
             {
                 // The check runs before the add, so a list holding 6 entries still accepts one
                 // more and the round string can reach 7 actions.
@@ -602,24 +602,24 @@ public class CreatMonster : MonoBehaviour
     //检测玩家要添加的执行动作是否打开
     public bool CheckRound(int round)
     {
-        bool R = false;
+        bool isopen = false;
         if (round == 1 && MonsterItem.AttackName_1 != string.Empty && MonsterItem.AttackName_1 != null)
         {
-            R = true;
+            isopen = true;
         }
         if (round == 2 && MonsterItem.AttackName_2 != string.Empty && MonsterItem.AttackName_2 != null)
         {
-            R = true;
+            isopen = true;
         }
         if (round == 3 && MonsterItem.AttackName_3 != string.Empty && MonsterItem.AttackName_3 != null)
         {
-            R = true;
+            isopen = true;
         }
         if (round == 4 && MonsterItem.AttackName_4 != string.Empty && MonsterItem.AttackName_4 != null)
         {
-            R = true;
+            isopen = true;
         }
-        return R;
+        return isopen;
     }
 
     //在Item的数组中添加内容
@@ -642,26 +642,26 @@ public class CreatMonster : MonoBehaviour
                     // The count always sits in the slot right after its code, so i + 1 is the
                     // count for the matched code; a code found in the last slot would have no
                     // count and throw.
-                    int i2 = int.Parse(AttackValueList[i + 1]);
+                    int count = int.Parse(AttackValueList[i + 1]);
                     if (introduce == "无力" || introduce == "破甲")
                     {
-                        i2 -= 1;
+                        count -= 1;
                         // "无力" and "破甲" count down and stop at -maxbuff (-30); all other effects
                         // count up and stop at maxbuff (30).
-                        if (i2 < -maxbuff)
+                        if (count < -maxbuff)
                         {
-                            i2 = -maxbuff;
+                            count = -maxbuff;
                         }
                     }
                     else
                     {
-                        i2 += 1;
-                        if (i2 > maxbuff)
+                        count += 1;
+                        if (count > maxbuff)
                         {
-                            i2 = maxbuff;
+                            count = maxbuff;
                         }
                     }
-                    AttackValueList[i + 1] = i2.ToString();
+                    AttackValueList[i + 1] = count.ToString();
                 }
             }
         }
@@ -706,23 +706,23 @@ public class CreatMonster : MonoBehaviour
         {
             // A list entry that is not a known buff code is taken as a count and parsed as an int;
             // any other text throws a FormatException.
-            var BattelBuff = GlobalDic.getInstance().GetBattelBuffByCode(AttackValueList[i], false);
-            if (BattelBuff != null)
+            var buff = GlobalDic.getInstance().GetBattelBuffByCode(AttackValueList[i], false);
+            if (buff != null)
             {
-                value += BattelBuff.BuffName;
+                value += buff.BuffName;
             }
             else
             {
-                int img = int.Parse(AttackValueList[i]);
-                if (img > 0)
+                int count = int.Parse(AttackValueList[i]);
+                if (count > 0)
                 {
                     // Positive counts get a leading plus sign, so codes A, 3, B, -2 show as the
                     // names of A and B followed by "+3," and "-2,".
-                    value = value + "+" + img.ToString() + ",";
+                    value = value + "+" + count.ToString() + ",";
                 }
                 else
                 {
-                    value = value + img.ToString() + ",";
+                    value = value + count.ToString() + ",";
                 }
             }
         }

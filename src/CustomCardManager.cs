@@ -185,7 +185,7 @@ public class CustomCardManager : MonoBehaviour {
 		
 		for (int i = 0; i < Cards.Count; i++)
 		{
-			GameObject item = (GameObject)Instantiate(GetInstance().GetCustomCardIndexPrefab());
+			GameObject item = Instantiate(GetInstance().GetCustomCardIndexPrefab());
 			item.transform.parent = IndexCard.transform;
 			
 			item.transform.localScale = new Vector3(1, 1, 1);
@@ -299,16 +299,16 @@ public class CustomCardManager : MonoBehaviour {
 	public string GetProNub(CustomCard docard)
 	{
 		int jifen = 0;
-		int index = 0;
+		int count = 0;
 		for (int i = 0; i < docard.PropItemDataList.Length; i++)
 		{
 			if (docard.PropItemDataList[i] != null)
 			{
-				index++;
+				count++;
 				jifen += docard.PropItemDataList[i].PropMoney;
 			}
 		}
-		string text = "共有" + index + "件道具,总计积分：" + jifen;
+		string text = "共有" + count + "件道具,总计积分：" + jifen;
 		ProValue = jifen;
 		return text;
 	}
@@ -316,8 +316,7 @@ public class CustomCardManager : MonoBehaviour {
 	//生命
 	private int GetHPNubJiFen(CustomCard docar)
 	{
-		int jifen = docard.HP;
-		return jifen * HPItem;
+		return docard.HP * HPItem;
 	}
 
 	/// <summary>
@@ -579,32 +578,32 @@ public class CustomCardManager : MonoBehaviour {
 			// position. Other types are unique by BuffCode.
 			if (sceneBuff.Type == "tizhi")
 			{
-				bool Is = false;
+				bool isreplaced = false;
 				for (int i = 0; i < docard.SceneBuffList.Count; i++)
 				{
 					if (docard.SceneBuffList[i].Type == "tizhi")
 					{
 						docard.SceneBuffList[i] = sceneBuff;
-						Is = true;
+						isreplaced = true;
 						break;
 					}
 				}
-				if (!Is)
+				if (!isreplaced)
 				{
 					docard.SceneBuffList.Add(sceneBuff);
 				}
 			}else
 			{
-				bool Is = false;
+				bool IsSame = false;
 				for (int i = 0; i < docard.SceneBuffList.Count; i++)
 				{
 					if (docard.SceneBuffList[i].BuffCode == sceneBuff.BuffCode)
 					{
-						Is = true;
+						IsSame = true;
 						break;
 					}
 				}
-				if (!Is)
+				if (!IsSame)
 				{
 					docard.SceneBuffList.Add(sceneBuff);
 				}else
@@ -644,35 +643,35 @@ public class CustomCardManager : MonoBehaviour {
 	private string CheckCard(BattelCard card)
 	{
 		string text = string.Empty;
-		int index = 0;
+		int count = 0;
 		for (int i = 0; i < docard.BattelCardList.Count; i++)
 		{
 			if (docard.BattelCardList[i].CardID == card.CardID)
 			{
-				index++;
+				count++;
 			}
 		}
 		if (card.QuanFa != null)
 		{
-			if (index >= 1)
+			if (count >= 1)
 			{
 				text = "添加失败，秘笈卡牌同种不能超过1张";
 			}
 		}else
 		{
-			if (card.Pinzhi == "putong" && index >= 4)
+			if (card.Pinzhi == "putong" && count >= 4)
 			{
 				text = "添加失败，在非秘笈卡牌中，黄级卡牌同种不能超过4张";
 			}
-			if (card.Pinzhi == "youxiu" && index >= 3)
+			if (card.Pinzhi == "youxiu" && count >= 3)
 			{
 				text = "添加失败，在非秘笈卡牌中，玄级卡牌同种不能超过3张";
 			}
-			if (card.Pinzhi == "shishi" && index >= 2)
+			if (card.Pinzhi == "shishi" && count >= 2)
 			{
 				text = "添加失败，在非秘笈卡牌中，地级卡牌同种不能超过2张";
 			}
-			if (card.Pinzhi == "chuanshuo" && index >= 1)
+			if (card.Pinzhi == "chuanshuo" && count >= 1)
 			{
 				text = "添加失败，在非秘笈卡牌中，天级卡牌同种不能超过1张";
 			}
@@ -693,13 +692,12 @@ public class CustomCardManager : MonoBehaviour {
 				string[] texts = card.CardName.Split('▪');
 				if (texts[0] != "自创")
 				{
-					for (int text = 0; text < docard.BattelCardList.Count; text++)
+					for (int i = 0; i < docard.BattelCardList.Count; i++)
 					{
-						if (docard.BattelCardList[text].CardID >= 1001 && docard.BattelCardList[text].CardID <= 1006)
+						if (docard.BattelCardList[i].CardID >= 1001 && docard.BattelCardList[i].CardID <= 1006)
 						{
-							string[] Texts = docard.BattelCardList[text].CardName.Split('▪');
-							string Text = texts[0] + "▪" + Texts[1];
-							docard.BattelCardList[text].CardName = Text;
+							string[] heldtexts = docard.BattelCardList[i].CardName.Split('▪');
+							docard.BattelCardList[i].CardName = texts[0] + "▪" + heldtexts[1];
 						}
 					}
 				}
@@ -708,16 +706,16 @@ public class CustomCardManager : MonoBehaviour {
 			//天妒之前
 			if (card.Keyword.Contains("天妒"))
 			{
-				bool Is = false;
+				bool IsSame = false;
 				for (int i = 0; i < docard.BattelCardList.Count; i++)
 				{
 					if (docard.BattelCardList[i].CardCode == card.CardCode)
 					{
-						Is = true;
+						IsSame = true;
 						break;
 					}
 				}
-				if (Is)
+				if (IsSame)
 				{
 					StartCoroutine(PanelManager.getInstance().ShowWarning("已存在，无法添加！", 0, 0, 0.8f));
 				}else

@@ -25,8 +25,7 @@ public class DateManager : MonoBehaviour {
     public SaveType_ZZ GetDataZZ() {
         try {
             // Both missing and unparsable files give null.
-            SaveType_ZZ str = LoadFile<SaveType_ZZ>(Application.persistentDataPath, "ZhengZhan.txt");
-            return str;
+            return LoadFile<SaveType_ZZ>(Application.persistentDataPath, "ZhengZhan.txt");
         } catch (Exception e) {
             return null;
         }
@@ -34,18 +33,18 @@ public class DateManager : MonoBehaviour {
     /// <summary>
     /// 保存战斗信息
     /// </summary>
-    /// <param name="type"></param>
-    public void SaveDataZZ(object type) {
-        CreateFile(Application.persistentDataPath, "ZhengZhan.txt", type);
+    /// <param name="data"></param>
+    public void SaveDataZZ(object data) {
+        CreateFile(Application.persistentDataPath, "ZhengZhan.txt", data);
     }
 
     /// <summary>
     /// 保存本地数据，返回本地数据
     /// </summary>
-    /// <param name="type"></param>
+    /// <param name="data"></param>
     /// <returns></returns>
-    public SaveType SaveData(object type) {
-        CreateFile(Application.persistentDataPath, "Normal.txt", type);
+    public SaveType SaveData(object data) {
+        CreateFile(Application.persistentDataPath, "Normal.txt", data);
         return GetData();
     }
 
@@ -55,8 +54,7 @@ public class DateManager : MonoBehaviour {
     /// <returns></returns>
     public SaveType GetData() {
         try {
-            SaveType str = LoadFile<SaveType>(Application.persistentDataPath, "Normal.txt");
-            return str;
+            return LoadFile<SaveType>(Application.persistentDataPath, "Normal.txt");
         } catch (Exception e) {
             // Unreadable normal data clears the save through SaveManager.
             SaveManager.getInstance().ClearSaveData();
@@ -69,8 +67,8 @@ public class DateManager : MonoBehaviour {
     /// </summary>
     /// <param name="path"></param>
     /// <param name="name"></param>
-    /// <param name="type"></param>
-    void CreateFile(string path, string name, object type) {
+    /// <param name="data"></param>
+    void CreateFile(string path, string name, object data) {
         // The file is emptied first, so the append below writes the only content. If emptying
         // fails, the new JSON is appended after the old text.
         try {
@@ -88,7 +86,7 @@ public class DateManager : MonoBehaviour {
         } else {
             sw = fi.AppendText();
         }
-        string jsonstr = JsonMapper.ToJson(type);
+        string jsonstr = JsonMapper.ToJson(data);
         sw.Write(jsonstr);
         sw.Close();
         sw.Dispose();
@@ -110,11 +108,10 @@ public class DateManager : MonoBehaviour {
             return default(T);
         }
         
-        string line = sr.ReadToEnd();
+        string json = sr.ReadToEnd();
         sr.Close();
         sr.Dispose();
-        T type = JsonMapper.ToObject<T>(line);
-        return type;
+        return JsonMapper.ToObject<T>(json);
     }
 
 

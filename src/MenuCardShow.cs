@@ -17,15 +17,15 @@ public class MenuCardShow : ShowCardItem {
     }
 
     /// <summary>
-    /// Tips appear 0.2 s after the call at x = nub, y = 250; if no keyword matched, Head stays null
+    /// Tips appear 0.2 s after the call at x, y = 250; if no keyword matched, Head stays null
     /// and nothing is shown.
     /// </summary>
-    public IEnumerator<YieldInstruction> ShowTiShi(float nub)
+    public IEnumerator<YieldInstruction> ShowTiShi(float x)
     {
         yield return new WaitForSeconds(0.2F);
         if (Head != null && Text != null)
         {
-            CardKeyPanel.getInstance().ShowPanel(Head, Text, new Vector3(nub, 250f, 0f));
+            CardKeyPanel.getInstance().ShowPanel(Head, Text, new Vector3(x, 250f, 0f));
         }
     }
 

@@ -276,17 +276,17 @@ public class MenuManager : MonoBehaviour {
         ChangeCardBtn(hero3, Card_GameObject_Hero3, Card_UILabel_Hero3);
     }
 
-    void ChangeCardBtn(bool isshow,GameObject gameObject,UILabel label)
+    void ChangeCardBtn(bool isshow,GameObject page,UILabel label)
     {
         if (isshow)
         {
             label.color = Color.green;
-            gameObject.SetActive(true);
+            page.SetActive(true);
         }
         else
         {
             label.color = Color.white;
-            gameObject.SetActive(false);
+            page.SetActive(false);
         }
     }
 
@@ -359,16 +359,16 @@ public class MenuManager : MonoBehaviour {
         temp.GetComponent<MenuSceneBuffShow>().Init(buff);
     }
 
-    void ChangeSceneBuffTab(bool show, GameObject gameObject, UILabel label)
+    void ChangeSceneBuffTab(bool show, GameObject page, UILabel label)
     {
         if (show == true)
         {
-            gameObject.SetActive(true);
+            page.SetActive(true);
             label.color = Color.green;
         }
         else
         {
-            gameObject.SetActive(false);
+            page.SetActive(false);
             label.color = Color.white;
         }
     }
@@ -376,12 +376,12 @@ public class MenuManager : MonoBehaviour {
     /// <summary>
     /// The flags are in the order Tian, Di, Xuan, Huang.
     /// </summary>
-    void ChooseScenebuffShow(bool a, bool b, bool c, bool d)
+    void ChooseScenebuffShow(bool tian, bool di, bool xuan, bool huang)
     {
-        ChangeSceneBuffTab(a, SceneBuff_Tian, tian_scenebuff_label);
-        ChangeSceneBuffTab(b, SceneBuff_Di, di_scenebuff_label);
-        ChangeSceneBuffTab(c, SceneBuff_Xuan, xuan_scenebuff_label);
-        ChangeSceneBuffTab(d, SceneBuff_Huang, huang_scenebuff_label);
+        ChangeSceneBuffTab(tian, SceneBuff_Tian, tian_scenebuff_label);
+        ChangeSceneBuffTab(di, SceneBuff_Di, di_scenebuff_label);
+        ChangeSceneBuffTab(xuan, SceneBuff_Xuan, xuan_scenebuff_label);
+        ChangeSceneBuffTab(huang, SceneBuff_Huang, huang_scenebuff_label);
     }
 
     public void ScenebuffTianBtn(GameObject button = null)
@@ -406,35 +406,35 @@ public class MenuManager : MonoBehaviour {
         Dictionary<int, PropItemData> dic = GlobalDic.getInstance().GetPropItemDataDic();
         // All four qualities go into the same PropGrid, so this is only a filter that drops items
         // of any other quality, kept in dictionary order.
-        foreach (PropItemData buff in dic.Values)
+        foreach (PropItemData prop in dic.Values)
         {
-            if (buff.Quality == "putong")
+            if (prop.Quality == "putong")
             {
-                InitItemCard(buff, PropGrid);
+                InitItemCard(prop, PropGrid);
             }
-            if (buff.Quality == "youxiu")
+            if (prop.Quality == "youxiu")
             {
-                InitItemCard(buff, PropGrid);
+                InitItemCard(prop, PropGrid);
             }
-            if (buff.Quality == "shishi")
+            if (prop.Quality == "shishi")
             {
-                InitItemCard(buff, PropGrid);
+                InitItemCard(prop, PropGrid);
             }
-            if (buff.Quality == "chuanshuo")
+            if (prop.Quality == "chuanshuo")
             {
-                InitItemCard(buff, PropGrid);
+                InitItemCard(prop, PropGrid);
             }
         }
     }
 
     //初始化卡牌
-    public void InitItemCard(PropItemData buff, UIGrid grid)
+    public void InitItemCard(PropItemData prop, UIGrid grid)
     {
         GameObject temp = GameObject.Instantiate(propitem);
         temp.transform.parent = grid.transform;
         temp.transform.localScale = new Vector3(0.8f, 0.8f, 1.0f);
 
-        temp.GetComponent<MenuPropItemShow>().Init(buff);
+        temp.GetComponent<MenuPropItemShow>().Init(prop);
     }
 
     //展示道具

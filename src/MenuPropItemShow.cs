@@ -15,11 +15,11 @@ public class MenuPropItemShow : MonoBehaviour
     private PropItemData information;
 
 
-    public void Init(PropItemData buff)
+    public void Init(PropItemData prop)
     {
-        information = buff;
-        name.text = buff.Name;
-        image.spriteName = buff.ImageStr;
+        information = prop;
+        name.text = prop.Name;
+        image.spriteName = prop.ImageStr;
         // Sprite names without an underscore are drawn at 90x90, names with one at 84x84.
         if (!image.spriteName.Contains("_"))
         {
@@ -31,7 +31,7 @@ public class MenuPropItemShow : MonoBehaviour
             image.width = 84;
             image.height = 84;
         }
-        HeadPanelManager.getInstance().ChangeColor(buff.Quality, name, kuang);
+        HeadPanelManager.getInstance().ChangeColor(prop.Quality, name, kuang);
     }
 
     public void ShowItem()

@@ -9,7 +9,7 @@ public class RewardPanel : MonoBehaviour
 {
     public delegate void RewardPanelEvent();
 
-    public RewardPanel.RewardPanelEvent Event_ReturnMainScene;
+    public RewardPanelEvent Event_ReturnMainScene;
 
     //静态实例对象
     private static RewardPanel instance;

@@ -73,10 +73,10 @@ public class TcpManager : SingleClass<TcpManager>
 		{
 			try
 			{
-				int int32 = _client.Receive(bytesFromServer, count, bytesFromServer.Length - count, SocketFlags.None);
-				if (int32>0)
+				int received = _client.Receive(bytesFromServer, count, bytesFromServer.Length - count, SocketFlags.None);
+				if (received>0)
 				{
-					count += int32;
+					count += received;
 					NetBufferReader reader = new NetBufferReader(bytesFromServer);
 					while (reader.HasFrame(count))
 					{

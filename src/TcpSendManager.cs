@@ -2,13 +2,12 @@ public class TcpSendManager : SingleClass<TcpSendManager>
 {
 	public void Login(string name, string password)
 	{
-		// The username is sent twice, as the envelope Name and inside Login. The local named
-		// LoginResult holds a Login request.
+		// The username is sent twice, as the envelope Name and inside Login.
 		TcpMsg tcp = new TcpMsg();
-		Login LoginResult = new Login();
-		LoginResult.username = name;
-		LoginResult.password = password;
-		tcp.Login = LoginResult;
+		Login login = new Login();
+		login.username = name;
+		login.password = password;
+		tcp.Login = login;
 		tcp.Name = name;
 		//发送
 		TcpManager.Instance.Send(tcp);

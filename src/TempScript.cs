@@ -17,14 +17,14 @@ public class MiJiItem : MonoBehaviour
 {
 	public UILabel label;
 	private string code = string.Empty;
-	private string name = string.Empty;
+	private string kindname = string.Empty;
 	private int step;
-	public void InitLabel(int index, string n, string c, int ste)
+	public void InitLabel(int index, string namestr, string codestr, int ste)
 	{
 		step = ste;
-		code = c;
-		name = n;
-		label.text = index + "." + name;
+		code = codestr;
+		kindname = namestr;
+		label.text = index + "." + kindname;
 	}
 	public void ChooseType()
 	{
@@ -32,15 +32,15 @@ public class MiJiItem : MonoBehaviour
 		// MiJiValueItem lists its values.
 		if (step == 1)
 		{
-			MainEventPanel.getInstance().InitStep(2, name);
+			MainEventPanel.getInstance().InitStep(2, kindname);
 		}
 		if (step == 3)
 		{
-			MainEventPanel.getInstance().InitStep(4, name);
+			MainEventPanel.getInstance().InitStep(4, kindname);
 		}
 		if (step == 5)
 		{
-			MainEventPanel.getInstance().InitStep(6, name);
+			MainEventPanel.getInstance().InitStep(6, kindname);
 		}
 	}
 }
@@ -63,21 +63,21 @@ public class MiJiValueItem : MonoBehaviour
 			haoneng = 1.1f - ItemReduce;
 		}
 	}
-	public void Iinit(int index, string ty, float a, float b, float c, float ItemReduce, int ste)
+	public void Iinit(int index, string ty, float chuzhivalue, float shengjivalue, float haonengvalue, float ItemReduce, int ste)
 	{
 		step = ste;
 		type = ty;
-		chuzhi = a;
-		shengji = b;
+		chuzhi = chuzhivalue;
+		shengji = shengjivalue;
 		// JianXue costs ignore ItemReduce and may stay negative; every other type is reduced and
 		// then floored at 0.
 		if(type != "JianXue")
 		{
-			haoneng = c - ItemReduce;
+			haoneng = haonengvalue - ItemReduce;
 		}
 		else
 		{
-			haoneng = c;
+			haoneng = haonengvalue;
 		}
 		
 		if(haoneng < 0 && type != "JianXue")
@@ -94,14 +94,7 @@ public class MiJiValueItem : MonoBehaviour
 		{
 			haoneng = 0.1f;
 		}
-		if (index == 1 && a == 1)
-		{
-			label.text = index + "."+ a + "-" + b + "[00FF2CFF]" + haoneng;
-		}
-		else
-		{
-			label.text = index + "." + a + "-" + b + "[00FF2CFF]" + haoneng;
-		}
+		label.text = index + "." + chuzhivalue + "-" + shengjivalue + "[00FF2CFF]" + haoneng;
 	}
 	public void ChooseValue()
 	{
@@ -422,9 +415,9 @@ public class ChooseHeroPanel : MonoBehaviour
 	{
 		Difficulty = PlayerPrefs.GetInt("Difficulty");
 		Difficulty++;
-		int key = MainSceneManager.getInstance().GetHeroId();
+		int heroid = MainSceneManager.getInstance().GetHeroId();
 
-		if (key == 1)
+		if (heroid == 1)
 		{
 			if (MaxDifficulty_Hero1 < Difficulty)
 			{
@@ -432,7 +425,7 @@ public class ChooseHeroPanel : MonoBehaviour
 			}
 			PlayerPrefs.SetInt("MaxDifficulty_Hero1", MaxDifficulty_Hero1);
 		}
-		if (key == 2)
+		if (heroid == 2)
 		{
 			if (MaxDifficulty_Hero2 < Difficulty)
 			{
@@ -440,7 +433,7 @@ public class ChooseHeroPanel : MonoBehaviour
 			}
 			PlayerPrefs.SetInt("MaxDifficulty_Hero2", MaxDifficulty_Hero2);
 		}
-		if (key == 3)
+		if (heroid == 3)
 		{
 			if (MaxDifficulty_Hero3 < Difficulty)
 			{
@@ -646,106 +639,106 @@ public class HeadPanelManager : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
-		BaseBuffList = new List<SceneBuffItem>();
+		SceneBuffItemList = new List<SceneBuffItem>();
 
-		SceneBuffItem = (GameObject)Resources.Load("Prefabs/UI/SceneBuff", typeof(GameObject));
+		SceneBuffItemPrefab = (GameObject)Resources.Load("Prefabs/UI/SceneBuff", typeof(GameObject));
 	}
 	public static HeadPanelManager getInstance()
 	{
 		return instance;
 	}
-	private GameObject SceneBuffItem;
+	private GameObject SceneBuffItemPrefab;
 
 	public UIGrid SceneBuffGrid;
 
-	private List<SceneBuffItem> BaseBuffList;
+	private List<SceneBuffItem> SceneBuffItemList;
 
 	public List<SceneBuffItem> GetSceneBuffList()
 	{
-		return BaseBuffList;
+		return SceneBuffItemList;
 	}
 	public string GetSceneBuffSaveList()
 	{
 		string str = string.Empty;
-		for (int i = 0; i < BaseBuffList.Count; i++)
+		for (int i = 0; i < SceneBuffItemList.Count; i++)
 		{
 			// Each entry is prefixed with "_", so the result starts with "_" when non-empty, e.g.
 			// "_3_17"; an empty list yields an empty string.
-			str = str + "_" + BaseBuffList[i].GetData().BuffNumber;
+			str = str + "_" + SceneBuffItemList[i].GetData().BuffNumber;
 		}
 		return str;
 	}
 
 	public void CardEvent()
 	{
-		for (int i = 0; i < BaseBuffList.Count; i++)
+		for (int i = 0; i < SceneBuffItemList.Count; i++)
 		{
-			if (BaseBuffList[i].GetData().BattelEvent == "1")
+			if (SceneBuffItemList[i].GetData().BattelEvent == "1")
 			{
-				BaseBuffList[i].SetTime(0);
+				SceneBuffItemList[i].SetTime(0);
 			}
 		}
 		CombatLogic.getInstance().InitSceneBuffValue();
 	}
 	public void SceneBuffItemAnima()
     {
-        for (int i = 0; i < BaseBuffList.Count; i++)
+        for (int i = 0; i < SceneBuffItemList.Count; i++)
         {
-			if(BaseBuffList[i].GetData().CombatTrigger == "shi")
+			if(SceneBuffItemList[i].GetData().CombatTrigger == "shi")
             {
-				StartCoroutine(BaseBuffList[i].PlayAnima());
+				StartCoroutine(SceneBuffItemList[i].PlayAnima());
 			}
 		}
     }
-	private void RepeatSceneBuff(SceneBuff buffname)
+	private void RepeatSceneBuff(SceneBuff buff)
 	{
 		// Integer division: a Money of 25 refunds 12 gold.
-		AddMoney(buffname.Money/2);
+		AddMoney(buff.Money/2);
 	}
-	private void ReplaceSceneBuff(SceneBuff buffname)
+	private void ReplaceSceneBuff(SceneBuff buff)
 	{
 		bool isRepeat = false;
 		// Every held buff sharing the incoming Type is visited, so if several share it each is
 		// replaced or refunded separately.
-		for (int i = 0; i < BaseBuffList.Count; i++)
+		for (int i = 0; i < SceneBuffItemList.Count; i++)
 		{
-			if (BaseBuffList[i].GetData().Type == buffname.Type)
+			if (SceneBuffItemList[i].GetData().Type == buff.Type)
 			{
 				isRepeat = true;
-				if (SceneBuffReplace(buffname, BaseBuffList[i].GetData()))
+				if (SceneBuffReplace(buff, SceneBuffItemList[i].GetData()))
 				{
-					Debug.Log("替换buff:" + BaseBuffList[i].GetData().BuffName + "使用" + buffname.BuffName);
-					BaseBuffList[i].Init(buffname);
-					CombatLogic.getInstance().AnalysisSceenBuff_Scene(buffname, false);
+					Debug.Log("替换buff:" + SceneBuffItemList[i].GetData().BuffName + "使用" + buff.BuffName);
+					SceneBuffItemList[i].Init(buff);
+					CombatLogic.getInstance().AnalysisSceenBuff_Scene(buff, false);
 				}
 				else
 				{
 					// On refusal the held buff (not the incoming one) is passed, so the gold
 					// refund is half the held treasure's Money.
-					RepeatSceneBuff(BaseBuffList[i].GetData());
+					RepeatSceneBuff(SceneBuffItemList[i].GetData());
 					StartCoroutine(PanelManager.getInstance().ShowWarning("体质与瞳术，只能被高阶或同阶替代,替代失败获取适量金币", 0, 0, 0.8f));
 				}
 			}
 		}
 		if (!isRepeat)
 		{
-			GameObject go = Instantiate(SceneBuffItem);
+			GameObject go = Instantiate(SceneBuffItemPrefab);
 			go.transform.parent = SceneBuffGrid.transform;
 			go.transform.localScale = new Vector3(1, 1, 1);
 			go.transform.localPosition = SceneBuffGrid.transform.localPosition;
-			go.GetComponent<SceneBuffItem>().Init(buffname);
+			go.GetComponent<SceneBuffItem>().Init(buff);
 			StartCoroutine(go.GetComponent<SceneBuffItem>().PlayAnima());
-			BaseBuffList.Add(go.GetComponent<SceneBuffItem>());
+			SceneBuffItemList.Add(go.GetComponent<SceneBuffItem>());
 			SceneBuffGrid.repositionNow = true;
 
-			CombatLogic.getInstance().AnalysisSceenBuff_Scene(buffname, false);
+			CombatLogic.getInstance().AnalysisSceenBuff_Scene(buff, false);
 		}
 	}
 	private bool SceneBuffReplace(SceneBuff newscenebuff, SceneBuff oldscenebuff)
 	{
 		bool isreplace = false;
-		int newleixing = GetScenebuffType(newscenebuff);
-		int oldleixing = GetScenebuffType(oldscenebuff);
+		int newleixing = GetScenebuffRank(newscenebuff);
+		int oldleixing = GetScenebuffRank(oldscenebuff);
 
 		// Equal grades count as replaceable, so a same-tier treasure of the same Type always
 		// overwrites the held one; only a strictly lower grade is refused.
@@ -755,38 +748,38 @@ public class HeadPanelManager : MonoBehaviour
 		}
 		return isreplace;
 	}
-	private int GetScenebuffType(SceneBuff item)
+	private int GetScenebuffRank(SceneBuff item)
 	{
 		// Grades rank chuanshuo 4 > shishi 3 > youxiu 2 > putong 1; any other grade string ranks 0
 		// and so can replace nothing ranked higher.
-		int key = 0;
+		int rank = 0;
 
 		if (item.BuffGrade == "chuanshuo")
 		{
-			key = 4;
+			rank = 4;
 		}
 
 		if (item.BuffGrade == "shishi")
 		{
-			key = 3;
+			rank = 3;
 		}
 		if (item.BuffGrade == "youxiu")
 		{
-			key = 2;
+			rank = 2;
 		}
 		if (item.BuffGrade == "putong")
 		{
-			key = 1;
+			rank = 1;
 		}
-		return key;
+		return rank;
 	}
 	public SceneBuffItem IsHaveSameSceneBuff(string buffname)
 	{
-		for (int i = 0; i < BaseBuffList.Count; i++)
+		for (int i = 0; i < SceneBuffItemList.Count; i++)
 		{
-			if (BaseBuffList[i].GetData().BuffName == buffname)
+			if (SceneBuffItemList[i].GetData().BuffName == buffname)
 			{
-				return BaseBuffList[i];
+				return SceneBuffItemList[i];
 			}
 		}
 		return null;
@@ -800,13 +793,13 @@ public class HeadPanelManager : MonoBehaviour
 		{
 			if (IsHaveSameSceneBuff(buff.BuffName) == null)
 			{
-				GameObject go = Instantiate(SceneBuffItem);
+				GameObject go = Instantiate(SceneBuffItemPrefab);
 				go.transform.parent = SceneBuffGrid.transform;
 				go.transform.localScale = new Vector3(1, 1, 1);
 				go.transform.localPosition = SceneBuffGrid.transform.localPosition;
 				go.GetComponent<SceneBuffItem>().Init(buff);
 				StartCoroutine(go.GetComponent<SceneBuffItem>().PlayAnima());
-				BaseBuffList.Add(go.GetComponent<SceneBuffItem>());
+				SceneBuffItemList.Add(go.GetComponent<SceneBuffItem>());
 				SceneBuffGrid.repositionNow = true;
 				CombatLogic.getInstance().AnalysisSceenBuff_Scene(buff, false);
 				return true;
@@ -827,27 +820,27 @@ public class HeadPanelManager : MonoBehaviour
 	}
 	public void ClearSceneBuff()
 	{
-		if (BaseBuffList != null)
+		if (SceneBuffItemList != null)
 		{
-			for (int i = 0; i < BaseBuffList.Count; i++)
+			for (int i = 0; i < SceneBuffItemList.Count; i++)
 			{
-				Destroy(BaseBuffList[i].gameObject);
-				BaseBuffList[i] = null;
+				Destroy(SceneBuffItemList[i].gameObject);
+				SceneBuffItemList[i] = null;
 			}
-			BaseBuffList.Clear();
-			BaseBuffList = null;
+			SceneBuffItemList.Clear();
+			SceneBuffItemList = null;
 		}
-		BaseBuffList = new List<SceneBuffItem>();
+		SceneBuffItemList = new List<SceneBuffItem>();
 	}
 
 	public void InitSceneBuff(SceneBuff buff)
 	{
-		GameObject go = Instantiate(SceneBuffItem);
+		GameObject go = Instantiate(SceneBuffItemPrefab);
 		go.transform.parent = SceneBuffGrid.transform;
 		go.transform.localScale = new Vector3(1, 1, 1);
 		go.transform.localPosition = SceneBuffGrid.transform.localPosition;
 		go.GetComponent<SceneBuffItem>().Init(buff);
-		BaseBuffList.Add(go.GetComponent<SceneBuffItem>());
+		SceneBuffItemList.Add(go.GetComponent<SceneBuffItem>());
 		SceneBuffGrid.repositionNow = true;
 
 		// Unlike AddSceneBuff, no entry animation is played and the combat analysis is told it is
@@ -879,8 +872,7 @@ public class HeadPanelManager : MonoBehaviour
 	}
 	public void InitMoney(int value)
     {
-		money = 0;
-		money = money + value;
+		money = value;
 		MoneyLabel.text = money.ToString();
 	}
 	public bool IsHaveMoney_Buy(int value)
@@ -917,10 +909,10 @@ public class HeadPanelManager : MonoBehaviour
 	private int now;
 	public UISlider xuetiao;
 	public UILabel label;
-	public void InitLabel(int a, int b)
+	public void InitLabel(int nowhp, int maxhp)
 	{
-		now = a;
-		max = b;
+		now = nowhp;
+		max = maxhp;
 		ChangeBar();
 	}
 	public void JiYuanEvent()
@@ -953,8 +945,8 @@ public class HeadPanelManager : MonoBehaviour
 	/// </summary>
 	public bool IsHaveHalfHP(float value)
 	{
-		var b = value / 100;
-		float haf = b * max;
+		var ratio = value / 100;
+		float haf = ratio * max;
 		if (now > haf)
 		{
 			return true;

@@ -24,8 +24,8 @@ public class UIPopupChangeNamePanel : Window
 
     int max;
 
-    Regex regex = new Regex(@"^[a-zA-Z0-9]+$");
-    Regex regex1 = new Regex(@"^[\u2E80-\u9FFF]+$");
+    Regex alnumregex = new Regex(@"^[a-zA-Z0-9]+$");
+    Regex chineseregex = new Regex(@"^[\u2E80-\u9FFF]+$");
 
     void Start()
     {
@@ -55,27 +55,27 @@ public class UIPopupChangeNamePanel : Window
 
     public void SureFunc(GameObject button = null)
     {
-        bool Is = true;
+        bool isvalid = true;
         if (label.text.Length <= max && label.text.Length > 0)
         {
             for (int i = 0; i < label.text.Length; i++)
             {
                 // Each character is tested on its own, so mixed scripts in one name are allowed.
                 string st = label.text[i].ToString();
-                if (!regex.IsMatch(st) && !regex1.IsMatch(st))
+                if (!alnumregex.IsMatch(st) && !chineseregex.IsMatch(st))
                 {
-                    Is = false;
+                    isvalid = false;
                 }
             }
 
         }
         else
         {
-            Is = false;
+            isvalid = false;
         }
 
 
-        if (Is)
+        if (isvalid)
         {
 
             // The callback runs before the popup closes.

@@ -35,7 +35,7 @@ public class UIPopupChooseCardPanel : Window
 		
 		for (int i = 0; i < Cards.Count; i++)
 		{
-			GameObject item = (GameObject)Instantiate(CustomCardManager.GetInstance().GetCustomCardIndexPrefab());
+			GameObject item = Instantiate(CustomCardManager.GetInstance().GetCustomCardIndexPrefab());
 			item.transform.parent = AllCard.transform;
 			item.transform.localScale = new Vector3(1, 1, 1);
 			item.transform.localPosition = AllCard.transform.localPosition;

@@ -42,121 +42,120 @@ public static class UnityDebug
     {
         // The Unity console renders this rich-text color tag. An enum value missing from ColorType
         // throws KeyNotFoundException.
-        str = String.Format("<color={0}>{1}</color>", ColorType[color], str);
-        return str;
+        return String.Format("<color={0}>{1}</color>", ColorType[color], str);
     }
 
     /// <summary>
     /// Logs the color.
     /// </summary>
     /// <param name="color">Color.</param>
-    /// <param name="str">String.</param>
-    public static void Log(COLOR color, params object[] str)
+    /// <param name="args">String.</param>
+    public static void Log(COLOR color, params object[] args)
     {
         if (!Logable)
             return;
-        string tem_param=string.Empty;
-        for (int i = 0; i < str.Length; i++)
+        string message=string.Empty;
+        for (int i = 0; i < args.Length; i++)
         {
             // The separator goes after every item except the last. A single item still gets a
             // trailing separator because of i > 0; for example ("a","b") becomes "a      b".
-            if (i == str.Length - 1 && i > 0)
-                tem_param += str[i];
+            if (i == args.Length - 1 && i > 0)
+                message += args[i];
             else
-                tem_param += str[i] + "      ";
+                message += args[i] + "      ";
         }
         // Calling with no arguments logs this marker line instead of an empty message.
-        if (tem_param == string.Empty)
-            tem_param = ">>>>>>>>>>>>>>>>>>>>>>>>";
-        Debug.Log(SetColor(tem_param, color));
+        if (message == string.Empty)
+            message = ">>>>>>>>>>>>>>>>>>>>>>>>";
+        Debug.Log(SetColor(message, color));
     }
 
     /// <summary>
     /// 换行输出的调试
     /// </summary>
-    public static void LogLine(params object[] str)
+    public static void LogLine(params object[] args)
     {
         if (!Logable)
             return;
-        string tem_param = string.Empty;
-        for (int i = 0; i < str.Length; i++)
+        string message = string.Empty;
+        for (int i = 0; i < args.Length; i++)
         {
-            if (i == str.Length - 1 && i > 0)
-                tem_param += str[i];
+            if (i == args.Length - 1 && i > 0)
+                message += args[i];
             else
-                tem_param += str[i] + "\n";
+                message += args[i] + "\n";
         }
-        if (tem_param == string.Empty)
-            tem_param = ">>>>>>>>>>>>>>>>>>>>>>>>";
+        if (message == string.Empty)
+            message = ">>>>>>>>>>>>>>>>>>>>>>>>";
 
-        Debug.Log(tem_param);
+        Debug.Log(message);
     }
 
     /// <summary>
     /// 换行输出的调试
     /// </summary>
-    public static void LogLine(COLOR color, params object[] str)
+    public static void LogLine(COLOR color, params object[] args)
     {
         if (!Logable)
             return;
-        string tem_param = string.Empty;
-        for (int i = 0; i < str.Length; i++)
+        string message = string.Empty;
+        for (int i = 0; i < args.Length; i++)
         {
-            if (i == str.Length - 1 && i > 0)
-                tem_param += str[i];
+            if (i == args.Length - 1 && i > 0)
+                message += args[i];
             else
-                tem_param += str[i] + "\n";
+                message += args[i] + "\n";
         }
-        if (tem_param == string.Empty)
-            tem_param = ">>>>>>>>>>>>>>>>>>>>>>>>";
+        if (message == string.Empty)
+            message = ">>>>>>>>>>>>>>>>>>>>>>>>";
 
-        Debug.Log(SetColor(tem_param, color));
+        Debug.Log(SetColor(message, color));
     }
 
 
     /// <summary>
     ///错误输出调试
     /// </summary>
-    /// <param name="str">String.</param>
-    public static void LogError(params object[] str)
+    /// <param name="args">String.</param>
+    public static void LogError(params object[] args)
     {
         if (!Logable)
             return;
-        string tem_param = string.Empty;
-        for (int i = 0; i < str.Length; i++)
+        string message = string.Empty;
+        for (int i = 0; i < args.Length; i++)
         {
-            if (i == str.Length - 1 && i > 0)
-                tem_param += str[i];
+            if (i == args.Length - 1 && i > 0)
+                message += args[i];
             else
-                tem_param += str[i] + "      ";
+                message += args[i] + "      ";
         }
-        if (tem_param == string.Empty)
-            tem_param = ">>>>>>>>>>>>>>>>>>>>>>>>";
+        if (message == string.Empty)
+            message = ">>>>>>>>>>>>>>>>>>>>>>>>";
         // Goes through Debug.Log in red, so it appears as an ordinary log entry, not an error
         // entry.
-        Debug.Log(SetColor(tem_param, COLOR.RED));
+        Debug.Log(SetColor(message, COLOR.RED));
     }
 
     /// <summary>
     /// 输出警告调试信息
     /// </summary>
-    /// <param name="str">String.</param>
-    public static void LogWarning(params object[] str)
+    /// <param name="args">String.</param>
+    public static void LogWarning(params object[] args)
     {
         if (!Logable)
             return;
-        string tem_param = string.Empty;
-        for (int i = 0; i < str.Length; i++)
+        string message = string.Empty;
+        for (int i = 0; i < args.Length; i++)
         {
-            if (i == str.Length - 1 && i > 0)
-                tem_param += str[i];
+            if (i == args.Length - 1 && i > 0)
+                message += args[i];
             else
-                tem_param += str[i] + "      ";
+                message += args[i] + "      ";
         }
-        if (tem_param == string.Empty)
-            tem_param = ">>>>>>>>>>>>>>>>>>>>>>>>";
+        if (message == string.Empty)
+            message = ">>>>>>>>>>>>>>>>>>>>>>>>";
         // Goes through Debug.Log in yellow, not Debug.LogWarning.
-        Debug.Log(SetColor(tem_param, COLOR.YELLOW));
+        Debug.Log(SetColor(message, COLOR.YELLOW));
     }
 
 }

@@ -6,10 +6,10 @@ public class ZhengZhanDataManager : MonoBehaviour
     static ZhengZhanDataManager instance;
 
     /// <summary>
-    /// item is the save record. Its lists are shared by reference with the fields below, and
+    /// saveitem is the save record. Its lists are shared by reference with the fields below, and
     /// SaveData writes them back before saving.
     /// </summary>
-    SaveType_ZZ item;
+    SaveType_ZZ saveitem;
 
     List<CustomCard> CustomCardList;
     List<CustomMonsterInformation> CustomMonsterInformationList;
@@ -45,17 +45,17 @@ public class ZhengZhanDataManager : MonoBehaviour
     /// </summary>
     void Start( )
     {
-        item = DateManager.getInstance( ).GetDataZZ( );
-        if( item == null )
+        saveitem = DateManager.getInstance( ).GetDataZZ( );
+        if( saveitem == null )
         {
-            item = new SaveType_ZZ( );
+            saveitem = new SaveType_ZZ( );
             CustomCardList = new List<CustomCard>( );
             CustomMonsterInformationList = new List<CustomMonsterInformation>( );
         }
         else
         {
-            CustomCardList = item.CustomCardList;
-            CustomMonsterInformationList = item.CustomMonsterInformationList;
+            CustomCardList = saveitem.CustomCardList;
+            CustomMonsterInformationList = saveitem.CustomMonsterInformationList;
         }
     }
     #endregion
@@ -68,16 +68,16 @@ public class ZhengZhanDataManager : MonoBehaviour
     /// </summary>
     public int GetNextCustomCardIndex()
     {
-        int all = CustomCardList.Count;
+        int slotcount = CustomCardList.Count;
         for( int i = 0 ; i < CustomCardList.Count; i++ )
         {
-            if( CustomCardList[ i ].index + 1 > all )
-                all = CustomCardList[ i ].index + 1;
+            if( CustomCardList[ i ].index + 1 > slotcount )
+                slotcount = CustomCardList[ i ].index + 1;
         }
 
         CustomCard[ ] temp = null;
-        if(  all > CustomCardList.Count )
-            temp = new CustomCard[ all ];
+        if(  slotcount > CustomCardList.Count )
+            temp = new CustomCard[ slotcount ];
         else
             temp = new CustomCard[ CustomCardList.Count ];
 
@@ -100,16 +100,16 @@ public class ZhengZhanDataManager : MonoBehaviour
     /// </summary>
     public int GetNextCustomMonsterInformationID( )
     {
-        int all = CustomMonsterInformationList.Count;
+        int slotcount = CustomMonsterInformationList.Count;
         for( int i = 0; i < CustomMonsterInformationList.Count; i++ )
         {
-            if( CustomMonsterInformationList[ i ].ID + 1 > all )
-                all = CustomMonsterInformationList[ i ].ID + 1;
+            if( CustomMonsterInformationList[ i ].ID + 1 > slotcount )
+                slotcount = CustomMonsterInformationList[ i ].ID + 1;
         }
 
         CustomMonsterInformation[ ] temp = null;
-        if( all > CustomMonsterInformationList.Count )
-            temp = new CustomMonsterInformation[ all ];
+        if( slotcount > CustomMonsterInformationList.Count )
+            temp = new CustomMonsterInformation[ slotcount ];
         else
             temp = new CustomMonsterInformation[ CustomMonsterInformationList.Count ];
 
@@ -150,17 +150,17 @@ public class ZhengZhanDataManager : MonoBehaviour
     /// </summary>
     public void CustomCard_Add( CustomCard item )
     {
-        bool t = false;
+        bool replaced = false;
         for( int i = 0; i < CustomCardList.Count; i++ )
         {
             if( CustomCardList[ i ].index == item.index )
             {
                 CustomCardList[ i ] = item;
-                t = true;
+                replaced = true;
                 break;
             }
         }
-        if( !t )
+        if( !replaced )
         {
             CustomCardList.Add( item );
         }
@@ -199,17 +199,17 @@ public class ZhengZhanDataManager : MonoBehaviour
     /// </summary>
     public void CustomMonsterInformation_Add( CustomMonsterInformation item )
     {
-        bool t = false;
+        bool replaced = false;
         for( int i = 0; i < CustomMonsterInformationList.Count; i++ )
         {
             if( CustomMonsterInformationList[ i ].ID == item.ID )
             {
                 CustomMonsterInformationList[ i ] = item;
-                t = true;
+                replaced = true;
                 break;
             }
         }
-        if( !t )
+        if( !replaced )
         {
             CustomMonsterInformationList.Add( item );
         }
@@ -233,8 +233,8 @@ public class ZhengZhanDataManager : MonoBehaviour
 
     public void SaveData( )
     {
-        item.CustomCardList = CustomCardList;
-        item.CustomMonsterInformationList = CustomMonsterInformationList;
-        DateManager.getInstance( ).SaveDataZZ( item );
+        saveitem.CustomCardList = CustomCardList;
+        saveitem.CustomMonsterInformationList = CustomMonsterInformationList;
+        DateManager.getInstance( ).SaveDataZZ( saveitem );
     }
 }
