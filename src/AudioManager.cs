@@ -37,13 +37,13 @@ public class AudioManager : MonoBehaviour
         try
         {
             // Stored 1 means off; a missing key reads 0, so sound starts on.
-            int nub = PlayerPrefs.GetInt("beijing");
-            int nub2 = PlayerPrefs.GetInt("yinxiao");
-            if (nub == 1)
+            int beijing = PlayerPrefs.GetInt("beijing");
+            int yinxiao = PlayerPrefs.GetInt("yinxiao");
+            if (beijing == 1)
             {
                 PanelManager.getInstance().BeiJingBtn();
             }
-            if (nub2 == 1)
+            if (yinxiao == 1)
             {
                 PanelManager.getInstance().YinXiaoBtn();
             }

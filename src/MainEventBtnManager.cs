@@ -43,30 +43,30 @@ public class MainEventBtnManager : MonoBehaviour
     public void InitAllMenuBtn()
     {
         //机缘隐藏按钮
-        ToolClass.getInstance().GetBtnAndFunction(MainEvent_JiYuan_Hide, new UIEventListener.VoidDelegate(MainEventPanel.getInstance().JiYuanPanel1_Hide));
+        ToolClass.getInstance().GetBtnAndFunction(MainEvent_JiYuan_Hide, MainEventPanel.getInstance().JiYuanPanel1_Hide);
 
         //机缘第一个按钮
-        ToolClass.getInstance().GetBtnAndFunction(MainEvent_JiYuan_Btn1_Hide, new UIEventListener.VoidDelegate(MainEventPanel.getInstance().btn1Active));
+        ToolClass.getInstance().GetBtnAndFunction(MainEvent_JiYuan_Btn1_Hide, MainEventPanel.getInstance().btn1Active);
 
         //机缘第二个按钮
-        ToolClass.getInstance().GetBtnAndFunction(MainEvent_JiYuan_Btn2_Hide, new UIEventListener.VoidDelegate(MainEventPanel.getInstance().btn2Active));
+        ToolClass.getInstance().GetBtnAndFunction(MainEvent_JiYuan_Btn2_Hide, MainEventPanel.getInstance().btn2Active);
 
         //自创界面名字按钮
-        ToolClass.getInstance().GetBtnAndFunction(MainEvent_ZiChuang_Name, new UIEventListener.VoidDelegate(MainEventPanel.getInstance().MainEvent_ZiChuang_Name));
+        ToolClass.getInstance().GetBtnAndFunction(MainEvent_ZiChuang_Name, MainEventPanel.getInstance().MainEvent_ZiChuang_Name);
 
         //自创界面隐藏按钮
-        ToolClass.getInstance().GetBtnAndFunction(MainEvent_ZiChuang_Hide, new UIEventListener.VoidDelegate(MainEventPanel.getInstance().gongfapanelHide));
+        ToolClass.getInstance().GetBtnAndFunction(MainEvent_ZiChuang_Hide, MainEventPanel.getInstance().gongfapanelHide);
 
         //自创界面重置按钮
-        ToolClass.getInstance().GetBtnAndFunction(MainEvent_ZiChuang_Chongzhi_Btn, new UIEventListener.VoidDelegate(MainEventPanel.getInstance().ResetBtn));
+        ToolClass.getInstance().GetBtnAndFunction(MainEvent_ZiChuang_Chongzhi_Btn, MainEventPanel.getInstance().ResetBtn);
 
         //自创界面提示显示按钮
-        ToolClass.getInstance().GetBtnAndFunction(MainEvent_ZiChuang_Tishi_Show_Btn, new UIEventListener.VoidDelegate(MainEventPanel.getInstance().Show_XiaoTiShi));
+        ToolClass.getInstance().GetBtnAndFunction(MainEvent_ZiChuang_Tishi_Show_Btn, MainEventPanel.getInstance().Show_XiaoTiShi);
 
         //自创界面提示隐藏按钮
-        ToolClass.getInstance().GetBtnAndFunction(MainEvent_ZiChuang_Tishi_Hide_Btn, new UIEventListener.VoidDelegate(MainEventPanel.getInstance().Hide_XiaoTiShi));
+        ToolClass.getInstance().GetBtnAndFunction(MainEvent_ZiChuang_Tishi_Hide_Btn, MainEventPanel.getInstance().Hide_XiaoTiShi);
 
         //自创界面完成按钮
-        ToolClass.getInstance().GetBtnAndFunction(MainEvent_ZiChuang_Wancheng_Btn, new UIEventListener.VoidDelegate(MainEventPanel.getInstance().FinishBtn));
+        ToolClass.getInstance().GetBtnAndFunction(MainEvent_ZiChuang_Wancheng_Btn, MainEventPanel.getInstance().FinishBtn);
     }
 }

@@ -28,8 +28,7 @@ public class MainSceneManager : MonoBehaviour {
 
 	public string GetHeroModel()
 	{
-		string modelname="Prefabs/HeroModel/herobust_zhangliang";
-		return modelname;
+		return "Prefabs/HeroModel/herobust_zhangliang";
 	}
 
 	public int GetCengshu()
@@ -73,8 +72,7 @@ public class MainSceneManager : MonoBehaviour {
 		}
 		if(type==2)
 		{
-			GameProgress ProgressNode= InitProgress(ChooseHero,Difficulty);
-			ReadGameProgress(ProgressNode,type);
+			ReadGameProgress(InitProgress(ChooseHero,Difficulty),type);
 		}
 	}
 
@@ -209,7 +207,7 @@ public class MainSceneManager : MonoBehaviour {
 	{
 		string CardData="1*4*0_2*4*0_3*1*0_9*1*0";
 
-		GameProgress NewGameProgress = new GameProgress
+		return new GameProgress
 		{
 			ChooseHero=choose,
 			CardList=CardData,
@@ -220,7 +218,6 @@ public class MainSceneManager : MonoBehaviour {
 			Skill_1_CD =0,
 			Skill_2_CD =0			
 		};
-		return NewGameProgress;
 	}
 
 }

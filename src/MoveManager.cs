@@ -81,9 +81,9 @@ public class MoveManager : MonoBehaviour {
         return objs[x, y];
     }
     //设置地块
-    public void SetObjs(int x,int y,Item a)
+    public void SetObjs(int x,int y,Item tile)
     {
-        objs[x, y] = a;
+        objs[x, y] = tile;
     }
     //初始化数组
     public void InitObjs(int x, int y)
@@ -214,11 +214,11 @@ public class MoveManager : MonoBehaviour {
     {
         List<ItemInformation> list = new List<ItemInformation>();
         // Route and Wall tiles are left out because they hold no state to restore.
-        foreach(Item a in objs)
+        foreach(Item tile in objs)
         {
-            if (a.Informtion.ItemType != ItemType.Route && a.Informtion.ItemType != ItemType.Wall)
+            if (tile.Informtion.ItemType != ItemType.Route && tile.Informtion.ItemType != ItemType.Wall)
             {
-                list.Add(a.Informtion);
+                list.Add(tile.Informtion);
             }
         }
         return list;
@@ -283,10 +283,10 @@ public class MoveManager : MonoBehaviour {
                 // The lowest FCost wins, with ties broken by the lower hCost, closer to the goal.
                 for (int i = 0; i < OpenCount; i++)
                 {
-                    Item node1 = openList[i];
-                    if (node1.item.FCost < node.item.FCost || node1.item.FCost == node.item.FCost && node1.item.m_hCost < node.item.m_hCost)
+                    Item candidate = openList[i];
+                    if (candidate.item.FCost < node.item.FCost || candidate.item.FCost == node.item.FCost && candidate.item.m_hCost < node.item.m_hCost)
                     {
-                        node = node1;
+                        node = candidate;
                     }
                 }
                 openList.Remove(node);
@@ -298,16 +298,16 @@ public class MoveManager : MonoBehaviour {
                 }
                 foreach (var item in GetNode(node, end))
                 {
-                    bool b = false;
+                    bool isopen = false;
                     if (item.Informtion.ItemType == ItemType.Route || item.Informtion.ItemType == ItemType.Building)
                     {
-                        b = true;
+                        isopen = true;
                     }
                     if (end == item)
                     {
-                        b = true;
+                        isopen = true;
                     }
-                    if (!b || closeSet.Contains(item))
+                    if (!isopen || closeSet.Contains(item))
                         continue;
                     var newGcost = node.item.m_gCost + GetDistanceNodes(node, item);
                     // A tile's costs are rewritten when a cheaper route is found or when it is
@@ -346,20 +346,20 @@ public class MoveManager : MonoBehaviour {
 
         if (path.Count > 0)
         {
-            List<Item> path1 = new List<Item>();
+            List<Item> forwardPath = new List<Item>();
             for (int i = 0; i < path.Count; i++)
             {
                 // The path is reversed so it runs from the first step to the goal.
                 Item item = path[path.Count - 1 - i];
-                path1.Add(item);
+                forwardPath.Add(item);
             }
-            Transform[] trans = new Transform[path1.Count];
+            Transform[] trans = new Transform[forwardPath.Count];
             for (int i = 0; i < trans.Length; i++)
             {
-                trans[i] = path1[i].transform;
+                trans[i] = forwardPath[i].transform;
             }
 
-            //英雄沿着path1 进行移动
+            //英雄沿着forwardPath 进行移动
             ToolClass.getInstance().ToMove(BattelManager.getInstance().GetHero(), trans);
         }
     }

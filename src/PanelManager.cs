@@ -104,41 +104,41 @@ public class PanelManager : MonoBehaviour
     /// <summary>
     /// 文字展示
     /// </summary>
-    public void Showbuffgrid(float move,List<BattelBuffItem> GetBuffList)
+    public void Showbuffgrid(float x,List<BattelBuffItem> bufflist)
     {
         // Runs only when the grid is hidden and there is at least one buff; a second call while
         // shown does nothing until Hidebuffgrid clears isshow. Each buff is written into the slot
-        // at the same index, so KeyWordsItemlist must hold at least as many items as GetBuffList
+        // at the same index, so KeyWordsItemlist must hold at least as many items as bufflist
         // or the loop throws.
-        if (!isshow&&GetBuffList.Count>0)
+        if (!isshow&&bufflist.Count>0)
         {
-            buffgrid.gameObject.transform.localPosition = new Vector3(move, 0, 0);
+            buffgrid.transform.localPosition = new Vector3(x, 0, 0);
             isshow = true;
             // Every slot is hidden first so slots left over from a longer earlier list do not stay
-            // visible; only the first GetBuffList.Count slots are switched back on below.
+            // visible; only the first bufflist.Count slots are switched back on below.
             for (int i = 0; i < KeyWordsItemlist.Count; i++)
             {
                 KeyWordsItemlist[i].gameObject.SetActive(false);
             }
             buffgrid.SetActive(true);
 
-            for (int i = 0; i < GetBuffList.Count; i++)
+            for (int i = 0; i < bufflist.Count; i++)
             {
                 string str = string.Empty;
-                if (GetBuffList[i].GetItem().AllBatell)
+                if (bufflist[i].GetItem().AllBatell)
                 {
                     // An upgraded Liliang that lasts the whole battle reports three times its
                     // value, e.g. value 2 is shown as ",共6点". Other whole-battle buffs add the
                     // total only when TongJi is empty, otherwise str stays empty.
-                    if (GetBuffList[i].GetItem().BuffCode == "Liliang" && GetBuffList[i].GetItem().NowLevel == 1)
+                    if (bufflist[i].GetItem().BuffCode == "Liliang" && bufflist[i].GetItem().NowLevel == 1)
                     {
-                        str = ",共" + (GetBuffList[i].GetItem().value * 3) + "点";
+                        str = ",共" + (bufflist[i].GetItem().value * 3) + "点";
                     }
                     else
                     {
-                        if (GetBuffList[i].GetItem().TongJi == string.Empty)
+                        if (bufflist[i].GetItem().TongJi == string.Empty)
                         {
-                            str = ",共" + (GetBuffList[i].GetItem().value) + "点";
+                            str = ",共" + (bufflist[i].GetItem().value) + "点";
                         }
                     }
                 }
@@ -147,35 +147,35 @@ public class PanelManager : MonoBehaviour
                     // Buffs that are not whole-battle read time in three ways: HuoLi and JiZhi as
                     // points, ShenSheng and BiXie as a count of uses, anything else as the number
                     // of rounds left.
-                    if (GetBuffList[i].GetItem().BuffCode == "HuoLi" || GetBuffList[i].GetItem().BuffCode == "JiZhi")
+                    if (bufflist[i].GetItem().BuffCode == "HuoLi" || bufflist[i].GetItem().BuffCode == "JiZhi")
                     {
-                        str = ",共" + (GetBuffList[i].GetItem().time) + "点";
-                    }else if (GetBuffList[i].GetItem().BuffCode == "ShenSheng" || GetBuffList[i].GetItem().BuffCode == "BiXie")
+                        str = ",共" + (bufflist[i].GetItem().time) + "点";
+                    }else if (bufflist[i].GetItem().BuffCode == "ShenSheng" || bufflist[i].GetItem().BuffCode == "BiXie")
                     {
-                        str = ",共" + (GetBuffList[i].GetItem().time) + "次";
+                        str = ",共" + (bufflist[i].GetItem().time) + "次";
                     }
                     else
                     {
-                        str = ",持续" + GetBuffList[i].GetItem().time + "回合";
+                        str = ",持续" + bufflist[i].GetItem().time + "回合";
                     }
                     
                 }
                 
                 // Level 1 picks the upgraded name and text; any other level uses the base ones.
                 // The suffix built above is appended in both cases.
-                if (GetBuffList[i].GetItem().NowLevel==1)
+                if (bufflist[i].GetItem().NowLevel==1)
                 {
                     KeyWordsItemlist[i].Show(
-                    GetBuffList[i].GetItem().UpgradeBuffName,
-                    GetBuffList[i].GetItem().UpgradeIntroduce + str,
-                    GetBuffList[i].GetItem().ImageStr);
+                    bufflist[i].GetItem().UpgradeBuffName,
+                    bufflist[i].GetItem().UpgradeIntroduce + str,
+                    bufflist[i].GetItem().ImageStr);
                 }
                 else
                 {
                     KeyWordsItemlist[i].Show(
-                    GetBuffList[i].GetItem().BuffName,
-                    GetBuffList[i].GetItem().Introduce + str,
-                    GetBuffList[i].GetItem().ImageStr);
+                    bufflist[i].GetItem().BuffName,
+                    bufflist[i].GetItem().Introduce + str,
+                    bufflist[i].GetItem().ImageStr);
                 }
                 KeyWordsItemlist[i].gameObject.SetActive(true);
             }
@@ -270,10 +270,10 @@ public class PanelManager : MonoBehaviour
             iscanshow = true;
         }
     }
-    public void Show_MonsterIntentionPanel(string str,string type)
+    public void Show_MonsterIntentionPanel(string content,string title)
     {
         MonsterIntentionPanel.gameObject.SetActive(true);
-        MonsterIntentionPanel.Show(type, str, string.Empty);
+        MonsterIntentionPanel.Show(title, content, string.Empty);
     }
 
     public void Hide_MonsterIntentionPanel()
@@ -284,11 +284,11 @@ public class PanelManager : MonoBehaviour
 
     public void HideIcon()
     {
-        MonsterIntention.transform.gameObject.SetActive(false);
+        MonsterIntention.gameObject.SetActive(false);
     }
     public void ShowIcon()
     {
-        MonsterIntention.transform.gameObject.SetActive(true);
+        MonsterIntention.gameObject.SetActive(true);
         // Only the first monster from BattelManager drives the intent arrow; the list must not be
         // empty when this is called.
         MonsterIntention.Init(BattelManager.getInstance().GetAllMonster()[0]);
@@ -617,11 +617,11 @@ public class PanelManager : MonoBehaviour
         CustomCardManager.GetInstance().DeletSceneBuff(SceneBuffItem);
         HideSceneBuffPropPromptBox();
     }
-    private void ShowCardPromptBox(BattelCard date)
+    private void ShowCardPromptBox(BattelCard data)
     {
-        BattelCardItem = date;
+        BattelCardItem = data;
         CardPromptPanel.SetActive(true);
-        CardPromptBox.Init(date);
+        CardPromptBox.Init(data);
         if(BattelCardItem.NowLimit == 0)
         {
             CustomCard_UpgradeBattelCard_Label.text = "升级";
@@ -664,14 +664,14 @@ public class PanelManager : MonoBehaviour
     private void ShowPropPromptBox(PropItemData data)
     {
         PropItemDataItem = data;
-        PropPromptBox.transform.gameObject.SetActive(true);
+        PropPromptBox.SetActive(true);
         Prop_introduce.text = data.Introduce;
         Prop_image.spriteName = data.ImageStr;
         HeadPanelManager.getInstance().ChangeColorName(data.Quality, data.Name, Prop_name, Prop_kuang);
     }
     private void HidePropPromptBox()
     {
-        PropPromptBox.transform.gameObject.SetActive(false);
+        PropPromptBox.SetActive(false);
     }
     private void CustomCard_AddPropItemData(GameObject button)
     {
@@ -697,8 +697,8 @@ public class PanelManager : MonoBehaviour
         showcard_0.Init(card.GetInformation());
         // The second card is a clone with AddNowLevel applied, so the upgraded preview does not
         // change the card shown in the first slot.
-        BattelCard beard = card.GetInformation().Clone().AddNowLevel();
-        showcard_1.Init(beard);
+        BattelCard upgraded = card.GetInformation().Clone().AddNowLevel();
+        showcard_1.Init(upgraded);
         IntroduceCardPanel.SetActive(true);
         StartCoroutine(card.ShowTiShi(489.87f));
     }

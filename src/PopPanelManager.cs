@@ -50,14 +50,14 @@ public class PopPanelManager : MonoBehaviour
     {
 		//获取Window预设的路径
         string path = ExPrefab.getPrefabPath<T>();
-        GameObject obj = null;
+        GameObject prefab = null;
 
         //从缓存池取出预设
         if (cache.ContainsKey(path))
         {
             // The cache holds the loaded prefab asset, not an instance; every call still
             // instantiates a new copy.
-            obj = cache[path];  
+            prefab = cache[path];  
         }
         else
         {
@@ -66,23 +66,22 @@ public class PopPanelManager : MonoBehaviour
             // A failed load is cached as null too, so a wrong path keeps logging the error without
             // retrying the load.
             cache.Add(path, temp);
-            obj = temp;
+            prefab = temp;
         }
 
         //装载预设到当前场景，并压入弹窗栈
-        if (obj != null)
+        if (prefab != null)
         {
-            GameObject game = GameObject.Instantiate(obj);
-            game.transform.parent = popparent.transform;
-            game.transform.localScale = Vector3.one;
-            game.transform.localPosition = Vector3.zero;
-            game.SetActive(true);
+            GameObject window = GameObject.Instantiate(prefab);
+            window.transform.parent = popparent.transform;
+            window.transform.localScale = Vector3.one;
+            window.transform.localPosition = Vector3.zero;
+            window.SetActive(true);
             // Pushed last-opened-on-top; HideOnePopupPanel always closes this most recent window.
-            windowsStack.Push(game);
+            windowsStack.Push(window);
             // Returns null if the instantiated prefab has no T component, though it is still on
             // the stack.
-            T t = game.GetComponent<T>();
-            return t;
+            return window.GetComponent<T>();
         }
         Debug.LogError("物体路径错误：" + path);
         return null;
@@ -97,16 +96,16 @@ public class PopPanelManager : MonoBehaviour
         int length = windowsStack.Count;
 		for (int i = 0; i < length; i++) {
 			GameObject win = windowsStack.Pop();
-			Window windows = win.GetComponentInChildren<Window>();
-			if (windows != null) {
-				if (windows.windowCloseListener != null) {
-					windows.windowCloseListener();
+			Window window = win.GetComponentInChildren<Window>();
+			if (window != null) {
+				if (window.windowCloseListener != null) {
+					window.windowCloseListener();
 				}
 			}
 
 
 			// OnClosed runs after the close listener, then the object is destroyed.
-			windows.OnClosed();
+			window.OnClosed();
 			Destroy(win);
 		}
     }
@@ -118,13 +117,13 @@ public class PopPanelManager : MonoBehaviour
     {
 		// Pop throws InvalidOperationException when no window is open.
 		GameObject win = windowsStack.Pop();
-		Window windows = win.GetComponentInChildren<Window>();
-		if (windows != null) {
-			if (windows.windowCloseListener != null) {
-				windows.windowCloseListener();
+		Window window = win.GetComponentInChildren<Window>();
+		if (window != null) {
+			if (window.windowCloseListener != null) {
+				window.windowCloseListener();
 			}
 		}
-		windows.OnClosed();
+		window.OnClosed();
 		Destroy(win);
     }
 

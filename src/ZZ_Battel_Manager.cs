@@ -55,15 +55,15 @@ public class ZZ_Battel_Manager : MonoBehaviour {
     {
         // Sums HP changes from scene buffs; one qiyiguo plus one guidiyiqu gives 4 - 8 = -4.
         // Duplicate buffs count each time, unknown codes add nothing, and the sum can be negative.
-        int i = 0;
+        int hp = 0;
         for (int j = 0; j < docard.SceneBuffList.Count; j++)
         {
-            if (docard.SceneBuffList[j].BuffCode == "qiyiguo") i += 4;
-            if (docard.SceneBuffList[j].BuffCode == "shengmingzhufu") i += 10;
-            if (docard.SceneBuffList[j].BuffCode == "guidiyiqu") i -=  8;
-            if (docard.SceneBuffList[j].BuffCode == "guidiyinxi") i -= 14;
+            if (docard.SceneBuffList[j].BuffCode == "qiyiguo") hp += 4;
+            if (docard.SceneBuffList[j].BuffCode == "shengmingzhufu") hp += 10;
+            if (docard.SceneBuffList[j].BuffCode == "guidiyiqu") hp -=  8;
+            if (docard.SceneBuffList[j].BuffCode == "guidiyinxi") hp -= 14;
         }
-        return i;
+        return hp;
     }
     void InitHeadFoodPanel()
     {
@@ -174,20 +174,20 @@ public class ZZ_Battel_Manager : MonoBehaviour {
         BattelManager.getInstance().SetRound(BattelRound.chupai);
 
         GameObject HeroObj = (GameObject)Resources.Load(MainSceneManager.getInstance().GetHeroModel(), typeof(GameObject));
-        GameObject HeroInstance = (GameObject)Instantiate(HeroObj);
+        GameObject HeroInstance = Instantiate(HeroObj);
         HeroInstance.name = "zhujue";
-        Hero_Model = HeroInstance.transform.gameObject.GetComponent<Hero>();
+        Hero_Model = HeroInstance.GetComponent<Hero>();
         Hero_Model.collider.enabled = true;
         BattelManager.getInstance().SetHero(Hero_Model);
         BattelManager.getInstance().ShowModelXuetiao();
 
-        Hero hero = BattelManager.getInstance().GetHero();
-        hero.gameObject.transform.position = BattelManager.getInstance().HeroPosition.transform.position;
-        hero.ToBattel();
+        Hero heromodel = BattelManager.getInstance().GetHero();
+        heromodel.gameObject.transform.position = BattelManager.getInstance().HeroPosition.transform.position;
+        heromodel.ToBattel();
 
         // Uses the head panel HP set in InitHeadFoodPanel, which must already have run.
-        hero.GoToBattel(HeadPanelManager.getInstance().GetNowHP(), HeadPanelManager.getInstance().GetMaxHP());
-        hero.ShowXuetiao();
+        heromodel.GoToBattel(HeadPanelManager.getInstance().GetNowHP(), HeadPanelManager.getInstance().GetMaxHP());
+        heromodel.ShowXuetiao();
         //食物没了在这恢复显示
         BattelManager.getInstance().ShowModelXuetiao();
         SceenChangeManager.getInstance().ShowBattleCamera();
